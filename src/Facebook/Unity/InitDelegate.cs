@@ -1,0 +1,7 @@
+namespace Facebook.Unity
+{
+    /// <summary>
+    /// Init callback.
+    /// </summary>
+    public delegate void InitDelegate();
+}

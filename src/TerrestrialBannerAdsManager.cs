@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Has no members, so attaching it to an object adds no behaviour.
+/// </summary>
+public class TerrestrialBannerAdsManager : MonoBehaviour 
+{
+}
