@@ -12,4 +12,20 @@ public class CenteredTextPositioner : IFloatingTextPositioner
     {
         _speed = speed;
     }
+
+    /// <summary>
+    /// Centres the text and raises it from the middle of the screen to the top, then returns false.
+    /// </summary>
+    public bool GetPosition(ref Vector2 position, GUIContent content, Vector2 size)
+    {
+        _textPosition += Time.deltaTime * _speed;
+        if (_textPosition > 1f)
+        {
+            return false;
+        }
+
+        position = new Vector2(Screen.width / 2f - size.x / 2f, Mathf.Lerp(Screen.height / 2f, 0f, _textPosition));
+
+        return true;
+    }
 }

@@ -34,6 +34,11 @@ public class DBManager : MonoBehaviour
 
     public GameObject ResetHighScoreDialog;
 
+    /// <summary>
+    /// Address of the score service that every query is sent to.
+    /// </summary>
+    public string ScoreServiceURL = "http://scores.example/thatsmysheep/GameAccess/gameaccess.php/";
+
     public string[] aResAstrx;
 
     public string PlatformNameKongregate;
@@ -130,7 +135,7 @@ public class DBManager : MonoBehaviour
         }
         //create DB message query
         string sPlatformVal = string.Empty;
-        string sURL = "http://scores.example/thatsmysheep/GameAccess/gameaccess.php/";
+        string sURL = ScoreServiceURL;
 
 
         string sCommands = string.Empty;
@@ -170,7 +175,7 @@ public class DBManager : MonoBehaviour
 
     private gdbStatusCode WebGLDBRequest(string cmd)
     {
-        string db_url = "http://scores.example/thatsmysheep/GameAccess/gameaccess.php/";
+        string db_url = ScoreServiceURL;
         db_url += cmd;
 
         StartCoroutine(WebGLRequest(db_url));
@@ -179,7 +184,7 @@ public class DBManager : MonoBehaviour
     }
     private gdbStatusCode DBRequest(string cmd)
     {
-        string db_url = "http://scores.example/thatsmysheep/GameAccess/gameaccess.php/";
+        string db_url = ScoreServiceURL;
         db_url += cmd;
 
         if((GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_UNITY_WEBGL)
@@ -377,7 +382,7 @@ public class DBManager : MonoBehaviour
 
     private gdbStatusCode WebGLDBRequestResetHighScore(string cmd)
     {
-        string db_url = "http://scores.example/thatsmysheep/GameAccess/gameaccess.php/";
+        string db_url = ScoreServiceURL;
         db_url += cmd;
 
         StartCoroutine(WebGLRequestResetHighScore(db_url));
@@ -424,7 +429,7 @@ public class DBManager : MonoBehaviour
 
     private gdbStatusCode DBRequestResetHighScore(string cmd)
     {
-        string db_url = "http://scores.example/thatsmysheep/GameAccess/gameaccess.php/";
+        string db_url = ScoreServiceURL;
         db_url += cmd;
 
         if((GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_UNITY_WEBGL)
@@ -560,7 +565,7 @@ public class DBManager : MonoBehaviour
     {
         // The query is fixed and has no parameters, so every caller gets the same full sorted
         // list.
-        string db_url = "http://scores.example/thatsmysheep/GameAccess/gameaccess.php/?op=getSortedPlayerList";
+        string db_url = ScoreServiceURL + "?op=getSortedPlayerList";
         if((GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_UNITY_WEBGL)
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_KONGREGATE)
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_NEWGROUNDS)

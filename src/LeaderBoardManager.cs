@@ -224,8 +224,8 @@ public class LeaderBoardManager : MonoBehaviour
       // player's best score.
       DBManager.Instance.UpdateHighScore(ProfileManager.Instance.ProSettings.Name,
                                          ProfileManager.Instance.ProSettings.FinalNameAndKey,
-                                         ProfileManager.Instance.ProSettings.HighestScore);
-      DBManager.Instance.ResetHighScore(ProfileManager.Instance.ProSettings.FinalNameAndKey);
+                                         ProfileManager.Instance.ProSettings.HighestScore, true);
+      DBManager.Instance.ResetHighScore(ProfileManager.Instance.ProSettings.FinalNameAndKey, true);
       GetHighScoreList();
     }
 
@@ -243,8 +243,8 @@ public class LeaderBoardManager : MonoBehaviour
   {
     // Only the status is checked here; the result rows reach this class through
     // SetUserProfileArray, not through a return value.
-    var res = DBManager.Instance.GetPlayerAttribute();
-    if (res != DBManager.eStatusCodes.STATUS_SUCCESS)
+    var res = DBManager.Instance.GetPlayerAttribute(true);
+    if (res != DBManager.gdbStatusCode.Success)
       return false;
 
     // A true result means only that the request reported success, not that UserProfileArray has

@@ -34,7 +34,7 @@ public class PlatformController : MonoBehaviour
         if (!LeaderBoardManager.Instance)
             return;
 
-        if (DBManager.Instance.GetPlatformLink(GameManager.Instance.GetPlatform(), true) != GameManager.ePlatform.Platform_APPLE_STORE)
+        if (DBManager.Instance.GetPlatformLink(GameManager.Instance.GetPlatform(), true) != DBManager.gdbStatusCode.Success)
             return;
 
         // A length of exactly 2 passes this check but index 2 below is then out of range; the
