@@ -19,7 +19,7 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !(o is null) && !o.destroyed; }
         public static bool operator ==(Object a, Object b) { return !a ? !b : (object)a == (object)b; }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
-        public override bool Equals(object o) { return o is Object other ? this == other : o is null && !this; }
+        public override bool Equals(object o) { return ReferenceEquals(this, o); }
         public override int GetHashCode() { return id; }
 
         public static T Instantiate<T>(T original) where T : Object
