@@ -33,7 +33,7 @@ public static class Scenes
         };
         for (int a = 0; a < 32; a++)
             for (int b = a; b < 32; b++)
-                Physics2D.IgnoreLayerCollision(a, b, !touching.Any(p => p[0] == a && p[1] == b));
+                Physics2D.IgnoreLayerCollision(a, b, !touching.Any(p => p.Min() == a && p.Max() == b));
     }
 
     static void Intro()
@@ -306,6 +306,25 @@ public static class Scenes
         SlowMotionGameController snail = Add<SlowMotionGameController>(Button("SnailButton", hud, c => c.GetComponent<SlowMotionGameController>().OnButtonClickSlowMotion()));
         snail.CoolDownTime = 10;
 
+        GameObject ai = Go("AIManager");
+        AIManager aiManager = Add<AIManager>(ai);
+        AnimalSpawnManager spawner = aiManager.AnimalSpawnManager = Add<AnimalSpawnManager>(ai);
+        spawner.PlayerPrefabRef = player;
+        aiManager.SheepSpawnFrequency = 3;
+        aiManager.IbexSpawnFrequency = 7;
+        aiManager.GazelleSpawnFrequency = 9;
+        aiManager.WildeBeastHerdSpawnFrequency = 8;
+        aiManager.ElephantHerdSpawnFrequency = 20;
+        aiManager.LionSpawnFrequency = 15;
+        aiManager.CoyoteSpawnFrequency = 12;
+        aiManager.MaxDifficulty = 100;
+        aiManager.MaxWildebeestSpawnedInHerd = 5;
+        aiManager.MaxElephantSpawnedInHerd = 2;
+        aiManager.DifficultyLevelIncreaseTime = 10;
+        aiManager.SheepSpawnRangeHi = aiManager.IbexSpawnRangeHi = aiManager.GazelleSpawnRangeHi = 20;
+        aiManager.LionSpawnRangeLow = aiManager.CoyoteeSpawnRangeLow = 20;
+        aiManager.LionSpawnRangeHi = aiManager.CoyoteeSpawnRangeHi = 40;
+
         GameObject levelObject = Go("LevelManager");
         WeaponManager weapons = Add<WeaponManager>(Go("WeaponManager"));
         weapons.WeaponRopePrefabRef = rope;
@@ -338,25 +357,6 @@ public static class Scenes
         SheepOfTime sheepOfTime = Add<SheepOfTime>(Button("SheepOfTimeButton", level.GameOverMenu, c => c.GetComponent<SheepOfTime>().OnButtonClickUseSheepOfTime()));
         sheepOfTime.SheepOfTimeNeededLabel = Label("SheepOfTimeNeeded", sheepOfTime.gameObject);
 
-        GameObject ai = Go("AIManager");
-        AIManager aiManager = Add<AIManager>(ai);
-        AnimalSpawnManager spawner = aiManager.AnimalSpawnManager = Add<AnimalSpawnManager>(ai);
-        spawner.PlayerPrefabRef = player;
-        aiManager.SheepSpawnFrequency = 3;
-        aiManager.IbexSpawnFrequency = 7;
-        aiManager.GazelleSpawnFrequency = 9;
-        aiManager.WildeBeastHerdSpawnFrequency = 8;
-        aiManager.ElephantHerdSpawnFrequency = 20;
-        aiManager.LionSpawnFrequency = 15;
-        aiManager.CoyoteSpawnFrequency = 12;
-        aiManager.MaxDifficulty = 100;
-        aiManager.MaxWildebeestSpawnedInHerd = 5;
-        aiManager.MaxElephantSpawnedInHerd = 2;
-        aiManager.DifficultyLevelIncreaseTime = 10;
-        aiManager.SheepSpawnRangeHi = aiManager.IbexSpawnRangeHi = aiManager.GazelleSpawnRangeHi = 20;
-        aiManager.LionSpawnRangeLow = aiManager.CoyoteeSpawnRangeLow = 20;
-        aiManager.LionSpawnRangeHi = aiManager.CoyoteeSpawnRangeHi = 40;
-
         AnimalIconController radar = Add<AnimalIconController>(Go("PredatorRadar", cam.transform));
         radar.transform.localScale = new Vector3(1, 5, 1);
         radar.LionLayerMask = 1 << Lions;
@@ -376,9 +376,9 @@ public static class Scenes
         Add<SpriteRenderer>(Go("obj2", tile.transform)).sprite = Blank();
         Add<SpriteRenderer>(Go("obj5_front", tile.transform)).sprite = Blank();
         Add<DestroyGameObjectTimer>(tile).DestroyTime = 30;
-        GameObject next = Go("TileSpawner", tile.transform, 40, 3);
+        GameObject next = Go("TileSpawner", tile.transform, 40, 0);
         Add<TileSpawner>(next);
-        Box(next, Spawners, 1, 10);
+        Box(next, Spawners, 1, 20);
         GameObject coins = Go("CoinSpawner", tile.transform, 20, 3);
         CoinSpawnManager coinSpawner = Add<CoinSpawnManager>(coins);
         coinSpawner.CoinsOffset = 1.5f;
