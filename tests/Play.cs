@@ -67,6 +67,13 @@ public abstract class Play : IDisposable
         Frames(2);
     }
 
+    /// <summary>Starts the game again on the same saved prefs, as a player reopening it would.</summary>
+    protected void Restart()
+    {
+        Engine.Reset();
+        Start();
+    }
+
     protected static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
@@ -111,13 +118,49 @@ public abstract class Play : IDisposable
         return GameObject.Find(name) != null;
     }
 
+    protected static void Flip(string name)
+    {
+        Toggle toggle = GameObject.Find(name).GetComponent<Toggle>();
+        toggle.isOn = !toggle.isOn;
+    }
+
     protected static Player Player
     {
         get { return UnityEngine.Object.FindObjectOfType<Player>(); }
     }
 
-    protected static T Spawned<T>() where T : Animal
+    /// <summary>Spawns an animal through AnimalSpawnManager at a distance ahead of the player.</summary>
+    protected static T Spawn<T>(Animal.eAnimalName name, float ahead, LevelManager.eThreeLane lane) where T : Animal
     {
-        return UnityEngine.Object.FindObjectOfType<T>();
+        float x = Player.transform.position.x + ahead;
+        AIManager.Instance.AnimalSpawnManager.SpawnAnimal(name, lane, x, new Quaternion());
+        return UnityEngine.Object.FindObjectsOfType<T>().First(a => a.transform.position.x == x);
+    }
+
+    /// <summary>A herd animal runs into the player from behind; waits for the game-over menu.</summary>
+    protected static void Die()
+    {
+        Spawn<Wildebeast>(Animal.eAnimalName.Wildebeest, -3, Player.CurrentLane);
+        Until(() => Active("GameOverMenu"), 300);
+    }
+
+    /// <summary>Lays a gadget in the player's way, as a tile holds one, and runs into it.</summary>
+    protected static void Pickup<T>() where T : Component
+    {
+        GameObject gadget = new GameObject("Gadget");
+        gadget.layer = Scenes.Pickups;
+        gadget.AddComponent<BoxCollider2D>();
+        gadget.AddComponent<T>();
+        gadget.transform.position = Player.transform.position + new Vector3(2, 0);
+        Until(() => !gadget, 100);
+    }
+
+    /// <summary>Lays a coin from the level's pool at an offset from the player.</summary>
+    protected static GameObject Coin(float x, float y)
+    {
+        GameObject coin = PoolManager.Instance.GetPooledObject(PoolManager.ePoolType.LEVEL_COINS);
+        coin.transform.position = Player.transform.position + new Vector3(x, y);
+        coin.SetActive(true);
+        return coin;
     }
 }

@@ -1,0 +1,112 @@
+using System.Linq;
+using System.Net.Http;
+using UnityEngine;
+using Xunit;
+
+/// <summary>The jobs that talk to the score service, through the stand-in.</summary>
+public class ServiceTests : Play
+{
+    void Profile(string name, string key, int highScore)
+    {
+        PlayerPrefs.SetString("ProfileName", name);
+        PlayerPrefs.SetString("ProfileNameAndKey", key);
+        PlayerPrefs.SetInt("ProfileHighestScore", highScore);
+    }
+
+    [Fact]
+    public void LeaderboardPushesTheHighScoreAndShowsTheTopWithTheOwnRowHighlighted()
+    {
+        Serve();
+        new HttpClient().GetStringAsync(Scenes.ScoreServiceUrl + "?op=UpdateHighScore&valPlayer=Ann&UniqueKeyPlayer=ann&HighScorePlayer=50").Wait();
+        Profile("Me", "me-key", 70);
+        Start();
+        Reply(() => Service.ScoreOf("me-key") == 70);
+
+        Click("LeaderboardButton");
+        Reply(() => LeaderBoardManager.Instance.UserProfileArray.Contains("me-key"));
+        Click("LeaderboardButton");
+        Assert.True(Active("GlobalLeaderboardPanel"));
+        Assert.Equal(new[] { "Me", "70", "Ann", "50", "" }, new[] { "Name1", "Score1", "Name2", "Score2", "Name3" }.Select(Text));
+        Color highlight = LeaderBoardManager.Instance.LabelColor;
+        Assert.Equal(highlight, GameObject.Find("Score1").GetComponent<UnityEngine.UI.Text>().color);
+        Assert.NotEqual(highlight, GameObject.Find("Name2").GetComponent<UnityEngine.UI.Text>().color);
+    }
+
+    [Fact]
+    public void LeaderboardWithoutTheServiceShowsNothing()
+    {
+        Start();
+        Frames(5);
+        Click("LeaderboardButton");
+        Assert.True(Active("GlobalLeaderboardPanel"));
+        Assert.Equal("", Text("Name1"));
+    }
+
+    [Fact]
+    public void ServerSideResetZeroesTheLocalHighScoreAndShowsTheDialog()
+    {
+        Serve();
+        Service.ResetKeys.Add("me-key");
+        Profile("Me", "me-key", 70);
+        Start();
+        Reply(() => Active("ResetHighScoreDialog"));
+        Assert.Equal(0, ProfileManager.Instance.ProSettings.HighestScore);
+        Assert.Equal(0, PlayerPrefs.GetInt("ProfileHighestScore"));
+
+        Restart();
+        Frames(20);
+        Assert.False(Active("ResetHighScoreDialog"));
+    }
+
+    [Fact]
+    public void PlatformLinkListReachesTheLeaderboard()
+    {
+        Serve();
+        Service.Links["PC"] = "http://games.example/more";
+        Start();
+        Reply(() => LeaderBoardManager.Instance.PlatformArray.Length > 10);
+        Assert.Equal("1", LeaderBoardManager.Instance.PlatformArray[2]);
+        Assert.Equal("http://games.example/more", LeaderBoardManager.Instance.PlatformArray[10]);
+    }
+
+    [Fact]
+    public void InternetCheckConnectsToTheServiceAndFailsWithoutIt()
+    {
+        Serve();
+        Start();
+        Assert.True(InternetController.Instance.ConnectToURI(Scenes.ScoreServiceUrl));
+        Service.Stop();
+        Assert.False(InternetController.Instance.ConnectToURI(Scenes.ScoreServiceUrl));
+    }
+
+    [Fact]
+    public void ScoreServiceCallsStoreAndFetchPlayers()
+    {
+        Serve();
+        Start();
+        Assert.Equal(DBManager.gdbStatusCode.Success, DBManager.Instance.AddPlayerInfo("Ann", "ann", 90, true));
+        Reply(() => Service.ScoreOf("ann") == 90);
+        Assert.Equal(DBManager.gdbStatusCode.Success, DBManager.Instance.WaitForResponseForRetrievingValues(Scenes.ScoreServiceUrl + "?op=getSortedPlayerList"));
+        Assert.Contains("ann", LeaderBoardManager.Instance.UserProfileArray);
+
+        Service.Stop();
+        Assert.Equal(DBManager.gdbStatusCode.QueryFailure, DBManager.Instance.WaitForResponseForRetrievingPlatforms(Scenes.ScoreServiceUrl + "?op=getPlatFormLink"));
+        InternetController.Instance.IsInternetAvailable = false;
+        Assert.Equal(DBManager.gdbStatusCode.Error, DBManager.Instance.UpdateHighScore("Ann", "ann", 95, true));
+    }
+
+    [Fact]
+    public void LeaderboardRowsFollowTheReplyTotalAndTwelveFieldRows()
+    {
+        Profile("Me", "b", 0);
+        Start();
+        string Row(string name, string key, int score)
+        {
+            return string.Join("*", "rank", "1", "id", "1", "valPlayer", name, "UniqueKeyPlayer", key, "HighScorePlayer", score.ToString(), "valPlatform", "");
+        }
+        LeaderBoardManager.Instance.SetUserProfileArray(string.Join("*", "0", "total", "2", Row("A", "a", 9), Row("B", "b", 8), Row("C", "c", 7)).Split('*'));
+        Click("LeaderboardButton");
+        Assert.Equal(new[] { "A", "9", "B", "8", "" }, new[] { "Name1", "Score1", "Name2", "Score2", "Name3" }.Select(Text));
+        Assert.Equal(LeaderBoardManager.Instance.LabelColor, GameObject.Find("Name2").GetComponent<UnityEngine.UI.Text>().color);
+    }
+}
