@@ -80,13 +80,11 @@ public class GameManager : MonoBehaviour
     Platform = platform;
   }
   /// <summary>
-  /// Adds points and shows them rising from where they were earned.
+  /// Adds points earned at the source's position.
   /// </summary>
   public void AddPoints(int points, Transform source)
   {
     Points += points;
-    FloatingText.Show(string.Format("+{0}", points), "GameHud",
-                      new FromWorldPointTextPositioner(Camera.main, source.position, 1.5f, 50f));
   }
   public void ResetPoints(int points)
   {

@@ -159,6 +159,8 @@ public class UserActionController : MonoBehaviour
     // to track Set of User Action which is required to complete a Challenge
     public void UpdateActiveChallengeActionPair()
     {
+        // The controller outlives the run it started in, so the bend checks read this run's player.
+        _player = AnimalSpawnManager.PlayerPrefab.GetComponent<Player>();
         // Resets to default first, so a challenge value with no branch below leaves UserActions
         // null. HandleActiveChallengeCriteria has no branch for such values either, so the null
         // array is never indexed.

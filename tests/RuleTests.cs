@@ -62,6 +62,15 @@ public class RuleTests : Play
         Assert.Equal(3, Stars);
         Act(Actions.GET_KILLED);
         Assert.Equal(4, Stars);
+
+        Die();
+        Click("PlayAgainButton");
+        Frames(2);
+        Challenge(ChallengeManager.eChallengeValue.KILL_SHEEP_WHILE_BENDING);
+        Engine.Hold(KeyCode.B);
+        Frames(1);
+        Act(Actions.KILL_SHEEP);
+        Assert.Equal(5, Stars);
     }
 
     [Fact]

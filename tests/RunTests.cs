@@ -115,7 +115,6 @@ public class RunTests : Play
         Frames(1);
         Assert.Equal("1", Text("Score"));
         Assert.Equal("1", Text("HighestScore"));
-        Assert.Contains("+1", Engine.Labels);
         Assert.Contains(" New HighScore ", Engine.Labels);
     }
 
