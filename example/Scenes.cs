@@ -28,7 +28,7 @@ public static class Scenes
         int[][] touching =
         {
             new[] { CameraBounds, Spawners }, new[] { Players, Animals }, new[] { Players, Lions }, new[] { Players, Coyotes },
-            new[] { Players, Coins }, new[] { Players, Pickups }, new[] { Projectiles, Animals }, new[] { Projectiles, Lions },
+            new[] { Players, Coins }, new[] { Players, Pickups }, new[] { Players, Projectiles }, new[] { Projectiles, Animals }, new[] { Projectiles, Lions },
             new[] { Projectiles, Coyotes }
         };
         for (int a = 0; a < 32; a++)

@@ -120,12 +120,12 @@ public class Animal : MonoBehaviour
     }
   }
   /// <summary>
-  /// Only the player, in this animal's lane, is harmed; a projectile takes no harm.
+  /// Only the player is harmed; a projectile takes no harm.
   /// </summary>
   public void GiveDamage(GameObject instigator)
   {
     Player player = instigator.GetComponent<Player>();
-    if (player == null || player.IsDead || IsDead || player.CurrentLane != CurrentLane)
+    if (player == null)
     {
       return;
     }

@@ -27,8 +27,10 @@ public class MenuTests : Play
         Flip("SkipIntroToggle");
         Assert.True(GameAudioManager.Instance.StartupSceneAudioSource.mute);
         Click("SettingsCloseButton");
+        string profile = ProfileManager.Instance.ProSettings.FinalNameAndKey;
 
         Restart();
+        Assert.Equal(profile, ProfileManager.Instance.ProSettings.FinalNameAndKey);
         Assert.DoesNotContain("PlayFullScreenMovie intro.mp4", Engine.Calls);
         Assert.Equal("startup", SceneManager.GetActiveScene().name);
         Assert.True(GameAudioManager.Instance.StartupSceneAudioSource.mute);

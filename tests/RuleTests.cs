@@ -148,8 +148,11 @@ public class RuleTests : Play
         foreach (GameObject s in sheep)
             pools.GetPooledObject(PoolManager.ePoolType.ANIMAL_SHEEP).SetActive(true);
         Assert.Null(pools.GetPooledObject(PoolManager.ePoolType.ANIMAL_SHEEP));
+        sheep[0].GetComponent<Sheep>().KillAnimal(null);
         sheep[0].SetActive(false);
         Assert.Same(sheep[0], pools.GetPooledObject(PoolManager.ePoolType.ANIMAL_SHEEP));
+        sheep[0].SetActive(true);
+        Assert.False(sheep[0].GetComponent<Sheep>().IsDead);
 
         int coins = pools.PoolInfoArray[pools.GetIndexOfPool(PoolManager.ePoolType.LEVEL_COINS)].PooledAmount;
         for (int i = 0; i < coins; i++)

@@ -40,6 +40,9 @@ public class RunTests : Play
         Until(() => !sheep.gameObject.activeSelf, 100);
         Assert.Equal(UserActionController.eUserActions.CATCH_SHEEP, Action);
         Until(() => !Object.FindObjectOfType<RopeProjectile>(), 200);
+        Key(KeyCode.Space);
+        Assert.NotNull(Object.FindObjectOfType<RopeProjectile>());
+        Until(() => !Object.FindObjectOfType<RopeProjectile>(), 200);
 
         Key(KeyCode.Alpha2);
         Frames(1);
@@ -85,6 +88,7 @@ public class RunTests : Play
     [Fact]
     public void MagnetPullsCoinsSnailSlowsTimeAndSheepOfTimeIsKept()
     {
+        PlayerPrefs.SetInt("SnailLevel", 1);
         StartRun();
         Pickup<MagnetGadget>();
         Assert.True(Player.PlayerMagnet.gameObject.activeSelf);
@@ -96,8 +100,8 @@ public class RunTests : Play
         Click("SnailButton");
         Assert.Equal(0.5f, Time.timeScale);
         Frames(1);
-        Assert.Equal("5", Text("SnailTimer"));
-        Frames(250);
+        Assert.Equal("7", Text("SnailTimer"));
+        Frames(350);
         Assert.Equal(1f, Time.timeScale);
         Click("SnailButton");
         Assert.Equal(1f, Time.timeScale);
@@ -162,10 +166,13 @@ public class RunTests : Play
         Assert.Equal(0, PlayerPrefs.GetInt("SheepOfTimeCount"));
         Assert.Equal(2, GameManager.Instance.RequiredSheepOfTime);
 
+        coin = Coin(2, 0);
+        Until(() => !coin.activeSelf, 30);
         Die();
         Click("MainMenuButton");
         Frames(2);
         Assert.Equal("startup", SceneManager.GetActiveScene().name);
+        Assert.Equal(0, GameManager.Instance.Points);
     }
 
     [Fact]

@@ -70,21 +70,20 @@ public class ScoreService
     {
         while (_listener.IsListening)
         {
-            HttpListenerContext context;
             try
             {
-                context = _listener.GetContext();
+                HttpListenerContext context = _listener.GetContext();
+                string reply;
+                lock (_players)
+                    reply = "dbResult:" + Answer(context.Request.QueryString) + "_dbResult";
+                byte[] body = System.Text.Encoding.UTF8.GetBytes(reply);
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
             }
-            catch (Exception)
+            catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException)
             {
-                return;
+                // A closed listener or a client gone before its reply; the loop ends when stopped.
             }
-            string reply;
-            lock (_players)
-                reply = "dbResult:" + Answer(context.Request.QueryString) + "_dbResult";
-            byte[] body = System.Text.Encoding.UTF8.GetBytes(reply);
-            context.Response.OutputStream.Write(body, 0, body.Length);
-            context.Response.Close();
         }
     }
 
