@@ -478,9 +478,7 @@ public static class Scenes
     static void Box(GameObject go, int layer, float width, float height)
     {
         go.layer = layer;
-        BoxCollider2D box = Add<BoxCollider2D>(go);
-        box.size = new Vector2(width, height);
-        box.isTrigger = true;
+        Add<BoxCollider2D>(go).size = new Vector2(width, height);
     }
 
     /// <summary>Art is missing: a blank placeholder sprite of the given size in pixels.</summary>

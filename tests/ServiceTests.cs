@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Net.Http;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -14,10 +15,10 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void LeaderboardPushesTheHighScoreAndShowsTheTopWithTheOwnRowHighlighted()
+    public async Task LeaderboardPushesTheHighScoreAndShowsTheTopWithTheOwnRowHighlighted()
     {
         Serve();
-        new HttpClient().GetStringAsync(Scenes.ScoreServiceUrl + "?op=UpdateHighScore&valPlayer=Ann&UniqueKeyPlayer=ann&HighScorePlayer=50").Wait();
+        await new HttpClient().GetStringAsync(Scenes.ScoreServiceUrl + "?op=UpdateHighScore&valPlayer=Ann&UniqueKeyPlayer=ann&HighScorePlayer=50");
         Profile("Me", "me-key", 70);
         Start();
         Reply(() => Service.ScoreOf("me-key") == 70);

@@ -9,7 +9,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger;
 
         public virtual Bounds bounds
         {
@@ -34,7 +33,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
 
         public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
@@ -68,7 +66,7 @@ namespace UnityEngine
                 if (!Slab(origin.x, d.x, b.min.x, b.max.x, ref near, ref far) || !Slab(origin.y, d.y, b.min.y, b.max.y, ref near, ref far))
                     continue;
                 if (near < best.distance)
-                    best = new RaycastHit2D { collider = c, distance = near, point = origin + d * near };
+                    best = new RaycastHit2D { collider = c, distance = near };
             }
             return best;
         }

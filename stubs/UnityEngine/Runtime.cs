@@ -20,10 +20,9 @@ namespace UnityEngine
     /// <summary>The host presses and releases keys through Engine.Hold and Engine.Release.</summary>
     public static class Input
     {
-        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>(), up = new HashSet<KeyCode>();
+        internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), down = new HashSet<KeyCode>();
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
     }
 
     /// <summary>Kept in the file at Engine.PrefsPath, written on every change.</summary>
