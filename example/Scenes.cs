@@ -527,6 +527,9 @@ public static class Scenes
         }
         if (LevelManager.Instance && SceneManager.GetActiveScene().name == "game")
             s.AppendLine(string.Format("difficulty: {0}, time scale {1}, paused {2}", LevelManager.Instance.DifficultyLevel, Time.timeScale, LevelManager.Instance.GetPauseStatus()));
+        UserActionController actions = Object.FindObjectOfType<UserActionController>();
+        if (actions)
+            s.AppendLine(string.Format("last action: {0}, special {1}, damage by {2}", actions.UserAction, actions.SpecialAction, actions.DamageBy));
         if (ChallengeManager.Instance)
             s.AppendLine("challenge: " + ChallengeManager.Instance.ActiveChallenge.ChallengeText);
         foreach (string call in Engine.Calls)

@@ -74,13 +74,11 @@ public class GadgetsManager : MonoBehaviour
   }
   public void EnableSnailTimer()
   {
-    _snailTimer = GetSnailTimeOut();
-    SnailTimerLabel.gameObject.SetActive(true);
+    _snailTimer = CountDown(SnailTimerLabel, GetSnailTimeOut(), 0.0f);
   }
   public void EnableSuperWeaponTimer()
   {
-    _superWeaponTimer = GetSuperWeaponTimeOut();
-    SuperWeaponTimerLabel.gameObject.SetActive(true);
+    _superWeaponTimer = CountDown(SuperWeaponTimerLabel, GetSuperWeaponTimeOut(), 0.0f);
   }
   /// <summary>
   /// A picked-up Sheep of Time goes straight into the saved inventory.
