@@ -76,11 +76,10 @@ public class RunTests : Play
         Assert.True(WeaponManager.SuperWeaponRopePrefab.activeSelf);
         Assert.False(WeaponManager.WeaponRopePrefab.activeSelf);
         Assert.True(Player.SuperEffect.activeSelf);
-        Frames(1);
         Assert.Equal("8", Text("SuperWeaponTimer"));
         Frames(390);
         Assert.True(LevelManager.Instance.GetSuperMode());
-        Frames(10);
+        Frames(11);
         Assert.False(LevelManager.Instance.GetSuperMode());
         Assert.True(WeaponManager.WeaponRopePrefab.activeSelf);
     }
@@ -99,9 +98,8 @@ public class RunTests : Play
 
         Click("SnailButton");
         Assert.Equal(0.5f, Time.timeScale);
-        Frames(1);
         Assert.Equal("7", Text("SnailTimer"));
-        Frames(350);
+        Frames(351);
         Assert.Equal(1f, Time.timeScale);
         Click("SnailButton");
         Assert.Equal(1f, Time.timeScale);
