@@ -8,11 +8,9 @@ namespace UnityEngine
 {
     public class Collider2D : Behaviour
     {
-        public Vector2 offset;
-
         public virtual Bounds bounds
         {
-            get { return new Bounds(transform.position + (Vector3)Vector3.Scale(offset, transform.lossyScale), Vector3.zero); }
+            get { return new Bounds(transform.position, Vector3.zero); }
         }
     }
 
@@ -25,7 +23,7 @@ namespace UnityEngine
             get
             {
                 Vector3 scale = transform.lossyScale;
-                return new Bounds(base.bounds.center, new Vector3(size.x * Mathf.Abs(scale.x), size.y * Mathf.Abs(scale.y)));
+                return new Bounds(transform.position, new Vector3(size.x * Mathf.Abs(scale.x), size.y * Mathf.Abs(scale.y)));
             }
         }
     }

@@ -95,7 +95,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     /// <summary>A load takes effect at the end of the frame.</summary>
@@ -109,7 +108,7 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene()
         {
-            return new Scene { buildIndex = Engine.activeScene, name = Engine.activeScene < 0 ? "" : Engine.scenes[Engine.activeScene].Key };
+            return new Scene { name = Engine.activeScene < 0 ? "" : Engine.scenes[Engine.activeScene].Key };
         }
     }
 }
