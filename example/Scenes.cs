@@ -38,8 +38,9 @@ public static class Scenes
 
     static void Intro()
     {
+        GameObject video = Go("IntroVideo");
         GameObject manager = Go("GameManager");
-        Add<PlayIntroVideo>(Go("IntroVideo")).GameManager = manager;
+        Add<PlayIntroVideo>(video).GameManager = manager;
         GameManager game = Add<GameManager>(manager);
         game.Platform = Platform;
         game.ZoneID = "rewardedVideo";
@@ -143,7 +144,7 @@ public static class Scenes
         RewardMenuController rewardMenu = Add<RewardMenuController>(reward);
         rewardMenu.RewardText = Label("RewardText", reward);
         rewardMenu.AudioSrc = Source(reward, 0.5f);
-        Add<MenuButtonController>(Button("RewardCloseButton", reward, c => c.GetComponent<MenuButtonController>().CloseClicked())).Menu = reward;
+        Add<MenuButtonShop>(Button("RewardCloseButton", reward, c => c.GetComponent<MenuButtonShop>().CloseClicked())).Menu = reward;
 
         GameObject main = Menu("MainMenu", true);
         Add<LoadTargetSceneButton>(Button("PlayButton", main, c => c.GetComponent<LoadTargetSceneButton>().LoadSceneNum(2)));

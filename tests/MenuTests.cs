@@ -78,14 +78,16 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void RewardedVideoOpensTheRewardMenu()
+    public void RewardedVideoOpensTheRewardMenuAndAnUnlockedChallengeIsKept()
     {
         Start();
         Frames(1);
-        Click("RewardVideoButton");
+        Until(() => { Click("RewardVideoButton"); return Text("RewardText").StartsWith("Challenge Unlocked"); }, 20);
         Assert.Contains("Advertisement.Show rewardedVideo", Engine.Calls);
-        Assert.True(Active("RewardMenu"));
-        Assert.NotEqual("", Text("RewardText"));
+        string unlocked = ChallengeManager.Instance.GetActiveChallengeText();
+        Click("RewardCloseButton");
+        Restart();
+        Assert.Equal(unlocked, ChallengeManager.Instance.GetActiveChallengeText());
     }
 
     [Fact]
