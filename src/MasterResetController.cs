@@ -62,11 +62,12 @@ public class MasterResetController : MonoBehaviour
     }
 
     // This timer runs whether or not keys are pressed, so the window is a fixed period rather than
-    // time since the last press. On expiry it hides the button and clears the press count.
+    // time since the last press. On expiry it hides the button and clears the press count and toggle.
     if ((_activeTime -= Time.deltaTime) <= 0.0f)
     {
       MasterResetButton.SetActive(false);
       _activeTime = ActiveTime;
+      _toggle = true;
       _lockOne = false;
       _lockTwo = false;
     }

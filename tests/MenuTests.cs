@@ -122,6 +122,12 @@ public class MenuTests : Play
         Key(KeyCode.N);
         Assert.False(Active("MasterResetButton"));
         Key(KeyCode.N);
+        Assert.True(Active("MasterResetButton"));
+        Frames(100);
+        Assert.False(Active("MasterResetButton"));
+        Key(KeyCode.N);
+        Key(KeyCode.N);
+        Key(KeyCode.N);
         Click("MasterResetButton");
         Assert.Equal(0, PlayerPrefs.GetInt("StartAnimationStatus"));
         Assert.Equal(0, SettingsManager.Instance.Settings.SkipStartAnimation);
