@@ -121,8 +121,9 @@ public class DBManager : MonoBehaviour
     }
 
     /// <summary>
-    /// When bWait is true, this returns QueryFailure even though the request is started. When bWait
-    /// is false, nothing is sent and it returns Success.
+    /// When bWait is true, desktop and mobile wait for the reply and pass its status on; web
+    /// platforms start the request and return QueryFailure. When bWait is false, nothing is sent
+    /// and it returns Success.
     /// </summary>
     public gdbStatusCode GetPlatformLink(GameManager.ePlatform ePlatform, bool bWait)
     {
@@ -152,7 +153,7 @@ public class DBManager : MonoBehaviour
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_NEWGROUNDS)
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_FACEBOOK))
             {
-                StartCoroutine(WebGLRequestForRetrievingPlatforms(sURL + sCommands));
+                Status = WaitForResponseForRetrievingPlatforms(sURL + sCommands);
             }
             else
             {
@@ -192,7 +193,7 @@ public class DBManager : MonoBehaviour
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_NEWGROUNDS)
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_FACEBOOK))
         {
-            StartCoroutine(WebGLRequest(db_url));
+            return WaitForResponse(db_url);
         }
         else
         {
@@ -437,7 +438,7 @@ public class DBManager : MonoBehaviour
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_NEWGROUNDS)
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_FACEBOOK))
         {
-            StartCoroutine(WebGLRequestResetHighScore(db_url));
+            return WaitForResponseResetHighScore(db_url);
         }
         else
         {
@@ -571,7 +572,7 @@ public class DBManager : MonoBehaviour
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_NEWGROUNDS)
             && (GameManager.Instance.GetPlatform() != GameManager.ePlatform.Platform_FACEBOOK))
         {
-            StartCoroutine(WebGLRequestForRetrievingValues(db_url));
+            return WaitForResponseForRetrievingValues(db_url);
         }
         else
         {

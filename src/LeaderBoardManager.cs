@@ -247,8 +247,8 @@ public class LeaderBoardManager : MonoBehaviour
     if (res != DBManager.gdbStatusCode.Success)
       return false;
 
-    // A true result means only that the request reported success, not that UserProfileArray has
-    // been refreshed yet.
+    // On web platforms a true result means only that the request started, not that
+    // UserProfileArray has been refreshed yet.
     return true;
   }
   /// <summary>
@@ -609,12 +609,10 @@ public class LeaderBoardManager : MonoBehaviour
             HighScoreLabel20.color = OriginalColor;
           }
         }
-        // The offsets advance only inside the non-empty branch, so after an empty name the next
-        // iteration rereads the same row while i still moves on.
-        platformTupleIndex += prevTupleCount;
-        nameTupleIndex += prevTupleCount;
-        scoreTupleIndex += prevTupleCount;
       }
+      platformTupleIndex += prevTupleCount;
+      nameTupleIndex += prevTupleCount;
+      scoreTupleIndex += prevTupleCount;
       }
     }
   /// <summary>

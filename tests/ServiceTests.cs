@@ -21,10 +21,8 @@ public class ServiceTests : Play
         await new HttpClient().GetStringAsync(Scenes.ScoreServiceUrl + "?op=UpdateHighScore&valPlayer=Ann&UniqueKeyPlayer=ann&HighScorePlayer=50");
         Profile("Me", "me-key", 70);
         Start();
-        Reply(() => Service.ScoreOf("me-key") == 70);
+        Assert.Equal(70, Service.ScoreOf("me-key"));
 
-        Click("LeaderboardButton");
-        Reply(() => LeaderBoardManager.Instance.UserProfileArray.Contains("me-key"));
         Click("LeaderboardButton");
         Assert.True(Active("GlobalLeaderboardPanel"));
         Assert.Equal(new[] { "Me", "70", "Ann", "50", "" }, new[] { "Name1", "Score1", "Name2", "Score2", "Name3" }.Select(Text));
@@ -50,7 +48,8 @@ public class ServiceTests : Play
         Service.ResetKeys.Add("me-key");
         Profile("Me", "me-key", 70);
         Start();
-        Reply(() => Active("ResetHighScoreDialog"));
+        Assert.True(Active("ResetHighScoreDialog"));
+        Assert.Equal(0, Service.ScoreOf("me-key"));
         Assert.Equal(0, ProfileManager.Instance.ProSettings.HighestScore);
         Assert.Equal(0, PlayerPrefs.GetInt("ProfileHighestScore"));
 
@@ -60,14 +59,12 @@ public class ServiceTests : Play
     }
 
     [Fact]
-    public void PlatformLinkListReachesTheLeaderboard()
+    public void PlatformLinkListSetsTheAppLink()
     {
         Serve();
         Service.Links["PC"] = "http://games.example/more";
         Start();
-        Reply(() => LeaderBoardManager.Instance.PlatformArray.Length > 10);
-        Assert.Equal("1", LeaderBoardManager.Instance.PlatformArray[2]);
-        Assert.Equal("http://games.example/more", LeaderBoardManager.Instance.PlatformArray[10]);
+        Assert.Equal("http://games.example/more", GameManager.Instance.AppLink);
     }
 
     [Fact]
@@ -105,9 +102,9 @@ public class ServiceTests : Play
         {
             return string.Join("*", "rank", "1", "id", "1", "valPlayer", name, "UniqueKeyPlayer", key, "HighScorePlayer", score.ToString(), "valPlatform", "");
         }
-        LeaderBoardManager.Instance.SetUserProfileArray(string.Join("*", "0", "total", "2", Row("A", "a", 9), Row("B", "b", 8), Row("C", "c", 7)).Split('*'));
+        LeaderBoardManager.Instance.SetUserProfileArray(string.Join("*", "0", "total", "3", Row("A", "a", 9), Row("", "x", 8), Row("C", "b", 7), Row("D", "d", 6)).Split('*'));
         Click("LeaderboardButton");
-        Assert.Equal(new[] { "A", "9", "B", "8", "" }, new[] { "Name1", "Score1", "Name2", "Score2", "Name3" }.Select(Text));
-        Assert.Equal(LeaderBoardManager.Instance.LabelColor, GameObject.Find("Name2").GetComponent<UnityEngine.UI.Text>().color);
+        Assert.Equal(new[] { "A", "9", "", "C", "7", "" }, new[] { "Name1", "Score1", "Name2", "Name3", "Score3", "Name4" }.Select(Text));
+        Assert.Equal(LeaderBoardManager.Instance.LabelColor, GameObject.Find("Name3").GetComponent<UnityEngine.UI.Text>().color);
     }
 }
