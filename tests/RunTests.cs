@@ -114,9 +114,11 @@ public class RunTests : Play
         StartRun();
         GameObject coin = Coin(2, 0);
         Until(() => !coin.activeSelf, 30);
+        Assert.Same(coin, Coin(0, 0));
+        Until(() => !coin.activeSelf, 30);
         Frames(1);
-        Assert.Equal("1", Text("Score"));
-        Assert.Equal("1", Text("HighestScore"));
+        Assert.Equal("2", Text("Score"));
+        Assert.Equal("2", Text("HighestScore"));
         Assert.Contains(" New HighScore ", Engine.Labels);
     }
 
