@@ -17,6 +17,10 @@ public class IndicationIconController : MonoBehaviour
   }
   private void OnDestroy()
   {
+    // The enemy stays sighted while another predator's icon is shown.
+    foreach (IndicationIconController icon in FindObjectsOfType<IndicationIconController>())
+      if (icon != this)
+        return;
     LevelManager.Instance.SetEnemySighted(false);
   }
 }

@@ -228,10 +228,15 @@ public class RunTests : Play
         Frames(2);
         IndicationIconController icon = Object.FindObjectOfType<IndicationIconController>();
         Assert.NotNull(icon);
+        Spawn<Coyote>(Animal.eAnimalName.Coyote, 45, Lane.BottomLane);
         Frames(30);
         Assert.InRange(icon.IndicationBar.transform.localScale.x, 0.01f, 0.99f);
         Until(() => !icon, 200);
         Assert.True(lion.transform.position.x < Camera.main.transform.position.x + 8.9f);
+        Assert.NotNull(Object.FindObjectOfType<IndicationIconController>());
+        Assert.True(LevelManager.Instance.GetEnemySighted());
+        Until(() => !Object.FindObjectOfType<IndicationIconController>(), 200);
+        Assert.False(LevelManager.Instance.GetEnemySighted());
     }
 
     [Fact]
