@@ -279,7 +279,7 @@ public static class Scenes
             Pool(PoolManager.ePoolType.ANIMAL_IBEX, Animal<Ibex>("Ibex", prefabs, Animals, 5, 1, rip), 3, false),
             Pool(PoolManager.ePoolType.ANIMAL_GAZELLE, Animal<Gazelle>("Gazelle", prefabs, Animals, 6, 1, rip), 3, false),
             Pool(PoolManager.ePoolType.ANIMAL_WILDEBEEST, Animal<Wildebeast>("Wildebeest", prefabs, Animals, 16, 3, rip), 6, false),
-            Pool(PoolManager.ePoolType.ANIMAL_ELEPHANT, Animal<Elephant>("Elephant", prefabs, Animals, 14, 5, rip), 3, false),
+            Pool(PoolManager.ePoolType.ANIMAL_ELEPHANT, Animal<Elephant>("Elephant", prefabs, Animals, 25, 5, rip), 3, false),
             Pool(PoolManager.ePoolType.ANIMAL_LION, Animal<Lion>("Lion", prefabs, Lions, -3, 3, rip), 2, false),
             Pool(PoolManager.ePoolType.ANIMAL_COYOTEE, Animal<Coyote>("Coyote", prefabs, Coyotes, -4, 2, rip), 2, false)
         };

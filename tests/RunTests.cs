@@ -61,6 +61,21 @@ public class RunTests : Play
     }
 
     [Fact]
+    public void ElephantsOvertakeThePlayerFromTheirFirstLevelAndTheShotgunKillsThem()
+    {
+        StartRun();
+        LevelManager.Instance.DifficultyLevel = 19;
+        Player.FixedSpeed = 17.5f;
+        AIManager.Instance.IncreaseDifficultyAndReadjustStuff();
+        Key(KeyCode.Alpha2);
+        Elephant elephant = Spawn<Elephant>(Animal.eAnimalName.Elephant, -30, Lane.TopLane);
+        Until(() => elephant.transform.position.x > Player.transform.position.x + 1.2f, 300);
+        Key(KeyCode.UpArrow);
+        Until(() => { Key(KeyCode.Space); Frames(1); return elephant.IsDead; }, 100);
+        Assert.Equal(UserActionController.eUserActions.KILL_ELEPHANT, Action);
+    }
+
+    [Fact]
     public void WeaponKeysSwitchWeaponsAndTheSuperWeaponLastsItsTime()
     {
         StartRun();
