@@ -60,9 +60,9 @@ public class ChallengeManager : MonoBehaviour
 	public void SetRandomChallenge()
 	{	
 		int range = ChallengeList.Length;		
-		// Random.Range with int arguments excludes the upper bound, so the last entry of
-		// ChallengeList is never picked here. With 30 entries the index falls in 0..28.
-		int index = Random.Range (0,range-1);
+		// Random.Range with int arguments excludes the upper bound, so any entry of
+		// ChallengeList can be picked here.
+		int index = Random.Range (0,range);
 
 		SetActiveChallenge (ChallengeList [index]);
 	}

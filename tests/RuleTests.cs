@@ -74,6 +74,25 @@ public class RuleTests : Play
     }
 
     [Fact]
+    public void AfterTheLastInOrderChallengesAreDrawnFromTheWholeListNeverTwiceInARow()
+    {
+        Start();
+        ChallengeManager challenges = ChallengeManager.Instance;
+        SettingsManager.Instance.Settings.ChallengesCompletedCount = challenges.ChallengeList.Length - 2;
+        challenges.RewardActiveChallenge();
+        Assert.Equal(1, SettingsManager.Instance.Settings.AllChallengesCompleted);
+        System.Collections.Generic.HashSet<string> drawn = new System.Collections.Generic.HashSet<string>();
+        for (int i = 0; i < 300; i++)
+        {
+            string previous = challenges.GetActiveChallengeText();
+            challenges.SetChallenge();
+            Assert.NotEqual(previous, challenges.GetActiveChallengeText());
+            drawn.Add(challenges.GetActiveChallengeText());
+        }
+        Assert.Equal(challenges.ChallengeList.Length, drawn.Count);
+    }
+
+    [Fact]
     public void SpawnFrequenciesAndCriteriaFollowTheDifficulty()
     {
         StartRun();
