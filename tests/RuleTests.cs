@@ -148,7 +148,7 @@ public class RuleTests : Play
         Start();
         foreach (Tuple<DateTime, bool> login in new[]
                  {
-                     Tuple.Create(DateTime.Now.AddMinutes(-1), false), Tuple.Create(DateTime.Now.AddDays(1), false),
+                     Tuple.Create(DateTime.Today, false), Tuple.Create(DateTime.Now.AddDays(1), false),
                      Tuple.Create(DateTime.Now.AddMonths(-1), true), Tuple.Create(DateTime.Now.AddYears(-1), true)
                  })
         {
