@@ -527,7 +527,8 @@ public static class Scenes
                 i.TotalCoins, i.SheepOfTimeCount, i.StarCount, i.MagnetLevel, i.SuperWeaponLevel, i.SnailLevel));
         }
         if (LevelManager.Instance && SceneManager.GetActiveScene().name == "game")
-            s.AppendLine(string.Format("difficulty: {0}, time scale {1}, paused {2}", LevelManager.Instance.DifficultyLevel, Time.timeScale, LevelManager.Instance.GetPauseStatus()));
+            s.AppendLine(string.Format("difficulty: {0}, time scale {1}, paused {2}, warning icons {3}, enemy sighted {4}", LevelManager.Instance.DifficultyLevel, Time.timeScale,
+                LevelManager.Instance.GetPauseStatus(), Object.FindObjectsOfType<IndicationIconController>().Length, LevelManager.Instance.GetEnemySighted()));
         UserActionController actions = Object.FindObjectOfType<UserActionController>();
         if (actions)
             s.AppendLine(string.Format("last action: {0}, special {1}, damage by {2}", actions.UserAction, actions.SpecialAction, actions.DamageBy));
