@@ -214,6 +214,8 @@ public static class Scenes
         GameObject ropeProjectile = Go("RopeProjectile", prefabs);
         Box(ropeProjectile, Projectiles, 0.5f, 0.5f);
         RopeProjectile ropeScript = Add<RopeProjectile>(ropeProjectile);
+        ropeScript.RopeTrailSingleUnitWidth = 1;
+        ropeScript.RopeTrailSingleUnitHeight = 0.2f;
         ropeScript.RopeLoopGameobject = Go("RopeLoop", ropeProjectile.transform);
         Add<SpriteRenderer>(ropeScript.RopeLoopGameobject).sprite = Blank();
         Go("TrailOrigin", ropeProjectile.transform);
@@ -358,7 +360,7 @@ public static class Scenes
         SheepOfTime sheepOfTime = Add<SheepOfTime>(Button("SheepOfTimeButton", level.GameOverMenu, c => c.GetComponent<SheepOfTime>().OnButtonClickUseSheepOfTime()));
         sheepOfTime.SheepOfTimeNeededLabel = Label("SheepOfTimeNeeded", sheepOfTime.gameObject);
 
-        AnimalIconController radar = Add<AnimalIconController>(Go("PredatorRadar", cam.transform));
+        AnimalIconController radar = Add<AnimalIconController>(Go("PredatorRadar", cam.transform, 0, 3));
         radar.transform.localScale = new Vector3(1, 5, 1);
         radar.LionLayerMask = 1 << Lions;
         radar.CoyoteLayerMask = 1 << Coyotes;

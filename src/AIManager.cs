@@ -104,8 +104,8 @@ public class AIManager : MonoBehaviour
         // Overwrites any Inspector value, so every run starts at the unscaled base frequencies.
         AnimalFrequencyMultiplier = 1.0f;
 
-        // SpawnPlayer must come before _player is read, and _player comes from the prefab's
-        // component, not from the spawned instance.
+        // SpawnPlayer must come before _player is read: PlayerPrefab then holds the spawned
+        // instance, not the prefab asset.
         SpawnPlayer();
         _player = AnimalSpawnManager.PlayerPrefab.GetComponent<Player>();
     }

@@ -326,10 +326,10 @@ public class AnimalIconController : MonoBehaviour
         // Both origins sit one half-width right of the transform, that is at the right screen edge
         // when the transform follows the camera centre.
         _rayCastTopLeftTemp.x = _camWidth;
-        _rayCastTopLeftTemp.y = _transform.position.y + _localeScale.y;
+        _rayCastTopLeftTemp.y = _localeScale.y;
 
         _rayCastBottomLeftTemp.x = _camWidth;
-        _rayCastBottomLeftTemp.y = _transform.position.y - _localeScale.y;
+        _rayCastBottomLeftTemp.y = -_localeScale.y;
 
         _rayCastTopLeft = _transform.position + new Vector3(_rayCastTopLeftTemp.x, _rayCastTopLeftTemp.y);
         _rayCastBottomLeft = _transform.position + new Vector3(_rayCastBottomLeftTemp.x, _rayCastBottomLeftTemp.y);

@@ -132,9 +132,9 @@ public class ChallengeManager : MonoBehaviour
             SettingsManager.Instance.Settings.ChallengesCompletedCount ++;
             InventoryManager.Instance.Inventory.StarCount ++;
             // The count is clamped to Length-1 so that it always stays a valid index for
-            // SetNextChallengeSequentially. With 30 entries it stops at 29, and reaching 29
+            // SetNextChallengeSequentially. With 30 entries, completing the last one (index 29)
             // switches the manager to random mode.
-            if ( SettingsManager.Instance.Settings.ChallengesCompletedCount >= Instance.ChallengeList.Length-1)
+            if ( SettingsManager.Instance.Settings.ChallengesCompletedCount >= Instance.ChallengeList.Length)
             {
                 SettingsManager.Instance.Settings.ChallengesCompletedCount = Instance.ChallengeList.Length-1;
                 SettingsManager.Instance.Settings.AllChallengesCompleted = 1;
@@ -152,7 +152,7 @@ public class ChallengeManager : MonoBehaviour
 	{
 		SettingsManager.Instance.Settings.ChallengesCompletedCount ++;
 		InventoryManager.Instance.Inventory.StarCount ++;
-		if ( SettingsManager.Instance.Settings.ChallengesCompletedCount >= Instance.ChallengeList.Length-1)
+		if ( SettingsManager.Instance.Settings.ChallengesCompletedCount >= Instance.ChallengeList.Length)
 		{
 			SettingsManager.Instance.Settings.ChallengesCompletedCount = Instance.ChallengeList.Length-1;
 			SettingsManager.Instance.Settings.AllChallengesCompleted = 1;

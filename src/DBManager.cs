@@ -238,7 +238,7 @@ public class DBManager : MonoBehaviour
             request.Timeout = 15 * 1000;
             try
             {
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     StreamReader strm = new StreamReader(response.GetResponseStream());
@@ -282,9 +282,8 @@ public class DBManager : MonoBehaviour
         sResult = string.Empty;
         iPosFindStart = sResponse.IndexOf("dbResult:", iPosBegin);
         // "dbResult:" is 9 characters, so the payload starts 9 past the match. If the start marker
-        // is missing, IndexOf returns -1 and the end search begins at index 8, which is harmless
-        // because the pair check below rejects it.
-        iPosFindEnd = sResponse.IndexOf("_dbResult", iPosFindStart + 9);
+        // is missing, the end is not searched for and the pair check below rejects the reply.
+        iPosFindEnd = iPosFindStart == -1 ? -1 : sResponse.IndexOf("_dbResult", iPosFindStart + 9);
 
         if ((iPosFindStart != -1) && (iPosFindEnd != -1))
         {
@@ -462,7 +461,7 @@ public class DBManager : MonoBehaviour
             request.Timeout = 15 * 1000;
             try
             {
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     StreamReader strm = new StreamReader(response.GetResponseStream());
@@ -609,7 +608,7 @@ public class DBManager : MonoBehaviour
                 iPosFindStart = sResponse.IndexOf("dbResult:", iPosBegin);
                 // The end marker is searched after the start marker, so a "_dbResult" that appears
                 // earlier in the text is not matched.
-                iPosFindEnd = sResponse.IndexOf("_dbResult", iPosFindStart + 9);
+                iPosFindEnd = iPosFindStart == -1 ? -1 : sResponse.IndexOf("_dbResult", iPosFindStart + 9);
 
                 if ((iPosFindStart != -1) && (iPosFindEnd != -1))
                 {
@@ -653,7 +652,7 @@ public class DBManager : MonoBehaviour
 
                 sResult = string.Empty;
                 iPosFindStart = sResponse.IndexOf("dbResult:", iPosBegin);
-                iPosFindEnd = sResponse.IndexOf("_dbResult", iPosFindStart + 9);
+                iPosFindEnd = iPosFindStart == -1 ? -1 : sResponse.IndexOf("_dbResult", iPosFindStart + 9);
 
                 if ((iPosFindStart != -1) && (iPosFindEnd != -1))
                 {
@@ -689,7 +688,7 @@ public class DBManager : MonoBehaviour
             request.Timeout = 15 * 1000;
             try
             {
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     StreamReader strm = new StreamReader(response.GetResponseStream());
@@ -730,7 +729,7 @@ public class DBManager : MonoBehaviour
 
         sResult = string.Empty;
         iPosFindStart = sResponse.IndexOf("dbResult:", iPosBegin);
-        iPosFindEnd = sResponse.IndexOf("_dbResult", iPosFindStart + 9);
+        iPosFindEnd = iPosFindStart == -1 ? -1 : sResponse.IndexOf("_dbResult", iPosFindStart + 9);
 
         if ((iPosFindStart != -1) && (iPosFindEnd != -1))
         {
@@ -764,7 +763,7 @@ public class DBManager : MonoBehaviour
             request.Timeout = 15 * 1000;
             try
             {
-                HttpWebResponse response = (HttpWebResponse)request.GetResponse();
+                using HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 if (response.StatusCode == HttpStatusCode.OK)
                 {
                     StreamReader strm = new StreamReader(response.GetResponseStream());
@@ -805,7 +804,7 @@ public class DBManager : MonoBehaviour
 
         sResult = string.Empty;
         iPosFindStart = sResponse.IndexOf("dbResult:", iPosBegin);
-        iPosFindEnd = sResponse.IndexOf("_dbResult", iPosFindStart + 9);
+        iPosFindEnd = iPosFindStart == -1 ? -1 : sResponse.IndexOf("_dbResult", iPosFindStart + 9);
 
         if ((iPosFindStart != -1) && (iPosFindEnd != -1))
         {

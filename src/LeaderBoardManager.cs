@@ -266,7 +266,7 @@ public class LeaderBoardManager : MonoBehaviour
 
     // A null array would throw here rather than return, so the array must be assigned in the
     // inspector or by SetUserProfileArray before this runs.
-    if (UserProfileArray.Length < 1) return;
+    if (UserProfileArray.Length < 3) return;
     
     //first array index is DB_RESPONSE error status, second is total, skip those.
     //total is at index value 2 (convert to number)

@@ -481,9 +481,8 @@ public class LevelManager : MonoBehaviour
     yield return new WaitForSeconds(2.0f);
     CameraInstance.IsFollowing = true;
     _savedPoints = GameManager.Instance.Points;
-    // This repeats the Update check because Update may already have raised HighestScore, in which
-    // case this branch is skipped and SaveHighScore is not called here.
-    if (_savedPoints > ProfileManager.Instance.ProSettings.HighestScore)
+    // Update may already have raised HighestScore to these points, so a tie also saves it.
+    if (_savedPoints >= ProfileManager.Instance.ProSettings.HighestScore)
     {
       ProfileManager.Instance.ProSettings.HighestScore = _savedPoints;
       SaveHighScore();

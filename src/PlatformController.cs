@@ -37,9 +37,8 @@ public class PlatformController : MonoBehaviour
         if (DBManager.Instance.GetPlatformLink(GameManager.Instance.GetPlatform(), true) != DBManager.gdbStatusCode.Success)
             return;
 
-        // A length of exactly 2 passes this check but index 2 below is then out of range; the
-        // later read of index 10 needs at least 11 entries.
-        if (LeaderBoardManager.Instance.PlatformArray.Length < 2)
+        // The read of index 10 below needs at least 11 entries.
+        if (LeaderBoardManager.Instance.PlatformArray.Length < 11)
             return;
 
         // int.Parse throws on text that is not an integer.

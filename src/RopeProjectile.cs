@@ -222,9 +222,10 @@ public class RopeProjectile : Projectile
 	/// </summary>
 	public void DestroyTrail()
 	{
-		// The measuring unit is always hidden. The pool-wide disable is skipped while the unit
-		// count is 0.
-		_lastTrailUnit.SetActive (false);
+		// The measuring unit, if the pool had one, is always hidden. The pool-wide disable is
+		// skipped while the unit count is 0.
+		if (_lastTrailUnit)
+			_lastTrailUnit.SetActive (false);
 		if (RopeTrailUnitCount == 0)
 			return;
 

@@ -40,15 +40,16 @@ public class Star : MonoBehaviour
 
         if (_isAttached)
         {
-            // One pooled coin is taken each frame while attached; the frame is skipped when the
-            // pool is empty, and so is the timer.
+            // One pooled coin is taken each frame while attached; no coin comes out while the
+            // pool is empty, but the timer still runs.
             transform.Rotate(new Vector3(transform.rotation.x, transform.rotation.y, Mathf.Lerp(0, 360, 1f * Time.deltaTime)));
             GameObject coin = PoolManager.Instance.GetPooledObject(PoolManager.ePoolType.CHALLENGE_COMPLETE_COINS);
-            if (coin == null)
-                return;
-            coin.transform.position = CoinSpawnNozzle.transform.position;
-            coin.transform.rotation = CoinSpawnNozzle.transform.rotation;
-            coin.SetActive(true);
+            if (coin != null)
+            {
+                coin.transform.position = CoinSpawnNozzle.transform.position;
+                coin.transform.rotation = CoinSpawnNozzle.transform.rotation;
+                coin.SetActive(true);
+            }
         }
 
         if (_isAttached)

@@ -40,13 +40,19 @@ public abstract class Play : IDisposable
     /// <summary>Starts the score-service stand-in on a free loopback port and points the game at it.</summary>
     protected void Serve()
     {
+        int port = FreePort();
+        Service = new ScoreService(port);
+        Service.Start();
+        Scenes.ScoreServiceUrl = "http://127.0.0.1:" + port + "/";
+    }
+
+    protected static int FreePort()
+    {
         TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
         probe.Start();
         int port = ((IPEndPoint)probe.LocalEndpoint).Port;
         probe.Stop();
-        Service = new ScoreService(port);
-        Service.Start();
-        Scenes.ScoreServiceUrl = "http://127.0.0.1:" + port + "/";
+        return port;
     }
 
     /// <summary>Loads the intro and plays into the startup menu.</summary>
@@ -153,6 +159,11 @@ public abstract class Play : IDisposable
         gadget.AddComponent<T>();
         gadget.transform.position = Player.transform.position + new Vector3(2, 0);
         Until(() => !gadget, 100);
+    }
+
+    protected static System.Collections.Generic.List<GameObject> Pool(PoolManager.ePoolType type)
+    {
+        return PoolManager.Instance.PoolInfoArray[PoolManager.Instance.GetIndexOfPool(type)].PooledObjectsList;
     }
 
     /// <summary>Lays a coin from the level's pool at an offset from the player.</summary>

@@ -80,6 +80,8 @@ public class RuleTests : Play
         ChallengeManager challenges = ChallengeManager.Instance;
         SettingsManager.Instance.Settings.ChallengesCompletedCount = challenges.ChallengeList.Length - 2;
         challenges.RewardActiveChallenge();
+        Assert.Equal("die from elephant", challenges.GetActiveChallengeText());
+        challenges.RewardActiveChallenge();
         Assert.Equal(1, SettingsManager.Instance.Settings.AllChallengesCompleted);
         System.Collections.Generic.HashSet<string> drawn = new System.Collections.Generic.HashSet<string>();
         for (int i = 0; i < 300; i++)

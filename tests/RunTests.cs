@@ -43,6 +43,9 @@ public class RunTests : Play
         Key(KeyCode.Space);
         Assert.NotNull(Object.FindObjectOfType<RopeProjectile>());
         Until(() => !Object.FindObjectOfType<RopeProjectile>(), 200);
+        Pool(PoolManager.ePoolType.ROPE_TRAIL_BASIC).ForEach(unit => unit.SetActive(true));
+        Key(KeyCode.Space);
+        Until(() => !Object.FindObjectOfType<RopeProjectile>(), 200);
 
         Key(KeyCode.Alpha2);
         Frames(1);
@@ -152,6 +155,11 @@ public class RunTests : Play
             Key(key);
         Frames(1);
         Assert.Equal("Catch a Sheep", Text("ChallengeText"));
+
+        Until(() => !Object.FindObjectOfType<Star>(), 300);
+        Pool(PoolManager.ePoolType.CHALLENGE_COMPLETE_COINS).ForEach(coin => { coin.transform.position = new Vector3(-100, 0); coin.SetActive(true); });
+        LevelManager.Instance.ShowStar();
+        Until(() => !Object.FindObjectOfType<Star>(), 300);
     }
 
     [Fact]
@@ -163,6 +171,7 @@ public class RunTests : Play
         Die();
         Assert.True(Player.IsDead);
         Assert.Equal(UserActionController.eDamageBy.WILDEBEEST, UserActionController.Instance.DamageBy);
+        Assert.Equal(1, PlayerPrefs.GetInt("ProfileHighestScore"));
         int coins = InventoryManager.Instance.Inventory.TotalCoins;
         Click("PlayAgainButton");
         Frames(2);

@@ -1,5 +1,8 @@
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Text;
+using System.Threading;
 using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
@@ -65,6 +68,36 @@ public class ServiceTests : Play
         Service.Links["PC"] = "http://games.example/more";
         Start();
         Assert.Equal("http://games.example/more", GameManager.Instance.AppLink);
+    }
+
+    [Fact]
+    public void RepliesWithoutMarkersOrLinkFieldsLeaveTheLeaderboardAndTheLinkEmpty()
+    {
+        string body = "";
+        HttpListener server = new HttpListener();
+        server.Prefixes.Add(Scenes.ScoreServiceUrl = "http://127.0.0.1:" + FreePort() + "/");
+        server.Start();
+        new Thread(() =>
+        {
+            while (server.IsListening)
+            {
+                HttpListenerResponse response = server.GetContext().Response;
+                response.OutputStream.Write(Encoding.UTF8.GetBytes(body));
+                response.Close();
+            }
+        }) { IsBackground = true }.Start();
+
+        Scenes.Platform = GameManager.ePlatform.Platform_UNITY_WEBGL;
+        Start();
+        Reply(() => LeaderBoardManager.Instance.UserProfileArray.Length == 1 && LeaderBoardManager.Instance.PlatformArray.Length == 1);
+        Click("LeaderboardButton");
+        Assert.Equal("", Text("Name1"));
+
+        body = "dbResult:0*visible*1_dbResult";
+        Scenes.Platform = GameManager.ePlatform.Platform_UNITY_STANDALONE_WIN;
+        Restart();
+        Assert.Equal(3, LeaderBoardManager.Instance.PlatformArray.Length);
+        Assert.Empty(GameManager.Instance.AppLink);
     }
 
     [Fact]
