@@ -180,7 +180,7 @@ public class AwardManager : MonoBehaviour
             this._minLeft = Mathf.Abs(currmm - prevmm);
         }
 
-        else if (currhh > prevhh && currmm < prevmm)
+        else if (currhh > prevhh && currmm <= prevmm)
         {
 
             // For example 10:40 to 13:20 gives 24 - 3 = 21 hours and 40 - 20 = 20 minutes.
@@ -191,11 +191,11 @@ public class AwardManager : MonoBehaviour
         }
         else if (currhh > prevhh && currmm > prevmm)
         {
-            // Here the minutes left are 60 minus the current minute, not the gap in minutes.
+            // For example 10:05 to 13:25 gives 24 - 3 - 1 = 20 hours and 60 - 20 = 40 minutes.
             this._calculatetemp = currhh - prevhh;
             this._hourLeft = this._totalHour - this._calculatetemp;
             this._hourLeft = this._hourLeft - 1;
-            this._minLeft = this._totalMin - currmm;
+            this._minLeft = this._totalMin - (currmm - prevmm);
         }
 
     }

@@ -74,7 +74,7 @@ public class InternetController : MonoBehaviour
             retry = false;
             try
             {
-                var response = (HttpWebResponse) request.GetResponse();
+                using var response = (HttpWebResponse) request.GetResponse();
 
                 if (response.StatusCode == HttpStatusCode.OK)
                 {

@@ -124,7 +124,7 @@ public class Shotgun : Weapon
 			WeaponAudioSource.PlayOneShot (WeaponShootSound);
 		_canFireIn = FireRate;
 
-		return false;
+		return true;
 	}
 
 	/// <summary>

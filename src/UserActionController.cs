@@ -788,8 +788,10 @@ public class UserActionController : MonoBehaviour
         }
         else if (ChallengeManager.Instance.ActiveChallenge.ChallengeValue == ChallengeManager.eChallengeValue.KILL_LION_WHILE_BENDING)
         {
-            // The kill counts only while SpecialAction equals the challenge's required mode.
-            // SpecialAction is refreshed by Update each frame.
+            if (_player.GetPlayerBendStatus())
+            {
+                SpecialAction = eSpecialActions.BENDING;
+            }
             if (SpecialAction != ChallengePairedWithActions.SpecialAction)
                 return;
             if (UserAction == ChallengePairedWithActions.UserActions[0].UserActions)

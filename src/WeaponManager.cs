@@ -47,7 +47,7 @@ public class WeaponManager : MonoBehaviour
 
         WeaponLocation = _player.WeaponLocation;
         _weaponPosVector = WeaponLocation.transform.position;
-        _weaponRot = new Quaternion(0f,0f,0f,0f);
+        _weaponRot = Quaternion.identity;
 
         // Instantiates weapon prefabs
         WeaponRopePrefab = Instantiate(WeaponRopePrefabRef, _weaponPosVector, _weaponRot);
