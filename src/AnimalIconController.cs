@@ -304,7 +304,7 @@ public class AnimalIconController : MonoBehaviour
         // UpdateIconPositionLion.
         LionIconPosition.x = transform.position.x + _camWidth;
         //creater prefab
-        _indicationlionprefab = Instantiate(IndicationLionPrefab, LionIconPosition, animal.transform.rotation) as GameObject;
+        _indicationlionprefab = Instantiate(IndicationLionPrefab, LionIconPosition, animal.transform.rotation);
     }
 
     void CreateCoyoteIndicationIcon(Coyote animal)
@@ -315,7 +315,7 @@ public class AnimalIconController : MonoBehaviour
         CoyoteIconPosition.x = transform.position.x + _camWidth;
         //creater prefab
 
-        _indicationCoyoteprefab = Instantiate(IndicationCoyotePrefab, CoyoteIconPosition, animal.transform.rotation) as GameObject;
+        _indicationCoyoteprefab = Instantiate(IndicationCoyotePrefab, CoyoteIconPosition, animal.transform.rotation);
     }
 
 

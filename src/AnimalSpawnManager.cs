@@ -28,7 +28,7 @@ public class AnimalSpawnManager : MonoBehaviour
             if(PlayerPrefabRef != null)
             {
                 //object will be active by default, because we need it to configure it at awake()
-                PlayerPrefab = (GameObject)Instantiate(PlayerPrefabRef, new Vector2(posX,0), startRot);
+                PlayerPrefab = Instantiate(PlayerPrefabRef, new Vector2(posX,0), startRot);
                 PlayerPrefab.GetComponent<Player>().CurrentLane = lane;
             }
         }

@@ -380,7 +380,7 @@ public class LevelManager : MonoBehaviour
     else
     {
       SetGameTimeScale(1.0f);
-      SlowMoController.GetComponent<SlowMotionGameController>().ActivateCool(true);
+      SlowMoController.ActivateCool(true);
     }
     _isSlowMotionActivated = enable;
   }

@@ -61,7 +61,7 @@ public class PoolManager : MonoBehaviour
             PoolInfoArray[i].PooledObjectsList = new List<GameObject>();
             for (int j = 0; j < PoolInfoArray[i].PooledAmount; j++)
             {
-                GameObject obj = (GameObject)Instantiate(PoolInfoArray[i].PooledObject);
+                GameObject obj = Instantiate(PoolInfoArray[i].PooledObject);
                 obj.SetActive(false);
                 PoolInfoArray[i].PooledObjectsList.Add(obj);
             }
@@ -86,7 +86,7 @@ public class PoolManager : MonoBehaviour
         // matched.
         if (PoolInfoArray[indexOfPooledObjects].WillGrow)
         {
-            GameObject newObj = (GameObject)Instantiate(PoolInfoArray[indexOfPooledObjects].PooledObject);
+            GameObject newObj = Instantiate(PoolInfoArray[indexOfPooledObjects].PooledObject);
             PoolInfoArray[indexOfPooledObjects].PooledObjectsList.Add(newObj);
             PoolInfoArray[indexOfPooledObjects].PooledAmount++;
             return newObj;

@@ -44,9 +44,9 @@ public class ShopManager : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        _magnetUpgradePrice = (int)MagnetStartPrice;
-        _superWeaponUpgradePrice = (int)SuperWeaponStartPrice;
-        _snailUpgradePrice = (int)SnailStartPrice;
+        _magnetUpgradePrice = MagnetStartPrice;
+        _superWeaponUpgradePrice = SuperWeaponStartPrice;
+        _snailUpgradePrice = SnailStartPrice;
 
         UpdateUI();
     }
@@ -114,7 +114,7 @@ public class ShopManager : MonoBehaviour
     {
         // Price compounds per level and is truncated each step: start 100 with factor 1.5 gives
         // 100, 150, 225, 337.
-        _magnetUpgradePrice = (int)MagnetStartPrice;
+        _magnetUpgradePrice = MagnetStartPrice;
         for (int i = 0; i < InventoryManager.Instance.Inventory.MagnetLevel; i++)
         {
             _magnetUpgradePrice = (int)(_magnetUpgradePrice * MagnetUpdatefactor);
@@ -125,7 +125,7 @@ public class ShopManager : MonoBehaviour
 
     public int GetSuperWeaponUpdatePrice()
     {
-        _superWeaponUpgradePrice = (int)SuperWeaponStartPrice;
+        _superWeaponUpgradePrice = SuperWeaponStartPrice;
         for (int i = 0; i < InventoryManager.Instance.Inventory.SuperWeaponLevel; i++)
         {
             _superWeaponUpgradePrice = (int)(_superWeaponUpgradePrice * SuperWeaponUpdatefactor);
@@ -136,7 +136,7 @@ public class ShopManager : MonoBehaviour
 
     public int GetSnailUpdatePrice()
     {
-        _snailUpgradePrice = (int)SnailStartPrice;
+        _snailUpgradePrice = SnailStartPrice;
         for (int i = 0; i < InventoryManager.Instance.Inventory.SnailLevel; i++)
         {
             _snailUpgradePrice = (int)(_snailUpgradePrice * SnailUpdatefactor);

@@ -36,19 +36,19 @@ public class TileSpawner : MonoBehaviour
 
 		if (newTile == 1)
 		{
-			_tilePrefabRef = Instantiate(TileType1Prefab, transform.position, transform.rotation) as GameObject;
+			_tilePrefabRef = Instantiate(TileType1Prefab, transform.position, transform.rotation);
 		}
 		else if (newTile == 2)
 		{
-			_tilePrefabRef = Instantiate(TileType2Prefab, transform.position, transform.rotation) as GameObject;
+			_tilePrefabRef = Instantiate(TileType2Prefab, transform.position, transform.rotation);
 		}
 		else if (newTile == 3)
 		{
-			_tilePrefabRef = Instantiate(TileType3Prefab, transform.position, transform.rotation) as GameObject;
+			_tilePrefabRef = Instantiate(TileType3Prefab, transform.position, transform.rotation);
 		}
 		else
 		{
-			_tilePrefabRef = Instantiate(TileType1Prefab, transform.position, transform.rotation) as GameObject;
+			_tilePrefabRef = Instantiate(TileType1Prefab, transform.position, transform.rotation);
 		}
 	}
 }

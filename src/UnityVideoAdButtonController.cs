@@ -20,7 +20,7 @@ public class UnityVideoAdButtonController : MonoBehaviour
             GameManager.Instance.ZoneID = null;
         }
     
-        AdReady = Advertisement.IsReady(GameManager.Instance.ZoneID) ? true : false;      
+        AdReady = Advertisement.IsReady(GameManager.Instance.ZoneID);      
         // Polled every frame, so the button hides as soon as no ad is ready.
         AdButtonGO.SetActive(AdReady);
     }
