@@ -21,7 +21,7 @@ public class RopeProjectile : Projectile
 	public float RopeTrailSingleUnitWidth;
 	public float RopeTrailSingleUnitHeight;
 
-	//Patch - Temporary animal capture textures.
+	//Animal capture textures.
 	public Sprite SheepCaptured, IbexCaptured, GazelleCaptured;
 
 	private Transform _projectileSpawner;
@@ -32,7 +32,6 @@ public class RopeProjectile : Projectile
 	//Record the player distance.
 	private float _distanceFromPlayer;
 
-	//Rope Refactoring.
 	private GameObject _ropeTrailOrigin;
 	private GameObject _lastTrailUnit;
 	private SpriteRenderer _trailunitrenderer;
@@ -46,13 +45,12 @@ public class RopeProjectile : Projectile
 		_ropeLoopRenderer = RopeLoopGameobject.GetComponent<SpriteRenderer> ();
 		_weaponRope = GameObject.FindWithTag("WeaponRope").GetComponent<Rope> ();
 
-		//Rope Refactoring. 
-		Transform[] arrChldrn = GetComponentsInChildren<Transform>(true);
-		foreach(var cldrn in arrChldrn)
+		Transform[] children = GetComponentsInChildren<Transform>(true);
+		foreach(var child in children)
 		{
-			if(cldrn.gameObject.name == "TrailOrigin")
+			if(child.gameObject.name == "TrailOrigin")
 			{
-				_ropeTrailOrigin = cldrn.gameObject;
+				_ropeTrailOrigin = child.gameObject;
 			}
 		}
 		// This pooled unit is taken to measure the trail sprite. If the pool is empty, Start
@@ -65,8 +63,8 @@ public class RopeProjectile : Projectile
 		_lastTrailUnit.transform.rotation = _projectileSpawner.transform.rotation;
 		_lastTrailUnit.SetActive (true);
 
-		Transform[] arrTrailChldrn = _lastTrailUnit.GetComponentsInChildren<Transform>(true);
-		foreach(var childTrail in arrTrailChldrn)
+		Transform[] trailChildren = _lastTrailUnit.GetComponentsInChildren<Transform>(true);
+		foreach(var childTrail in trailChildren)
 		{
 			if(childTrail.gameObject.name == "RopeTrailTexture")
 			{
@@ -244,7 +242,6 @@ public class RopeProjectile : Projectile
 		float HorizontalDelta = 0;
 		bool LeftToRight = false;
 		bool BottomToTop = false;
-		int NumPoints = pointsArray.Length;
 
 		// LeftToRight true makes x decrease per step; it is set when EndPoint is not to the right.
 		if (EndPoint.x > StartPoint.x) 
