@@ -40,17 +40,17 @@ public class CoinSpawnManager : MonoBehaviour
 		Vector3 pos		     = transform.position;
 		// The int range gives 1..4. A 4 spawns no coins, so each row gets about a quarter of the
 		// triggers.
-		int slopeObstacleType = Random.Range (1, 5);
+		int coinRow = Random.Range (1, 5);
 		
-		if (slopeObstacleType == 1)
+		if (coinRow == 1)
 		{
 			_coinYpos = TopRowMidPoint.transform.position.y;
 		}
-		else if (slopeObstacleType == 2)
+		else if (coinRow == 2)
 		{
 			_coinYpos = MidRowMidPoint.transform.position.y;
 		}
-		else if (slopeObstacleType == 3)
+		else if (coinRow == 3)
 		{
 			_coinYpos = BottomRowMidPoint.transform.position.y;
 		}
@@ -63,15 +63,15 @@ public class CoinSpawnManager : MonoBehaviour
 		// height.
 		for (int i = 0; i < 5; i++) 
 		{
-			var coins = PoolManager.Instance.GetPooledObject (PoolManager.ePoolType.LEVEL_COINS);
+			var coin = PoolManager.Instance.GetPooledObject (PoolManager.ePoolType.LEVEL_COINS);
 			// If the pool runs dry, the row stops early and may end up with fewer than five coins.
-			if (coins == null)
+			if (coin == null)
 			{
 				return;
 			}
-			coins.transform.position = pos;
-			coins.transform.rotation = transform.rotation;
-			coins.SetActive(true);
+			coin.transform.position = pos;
+			coin.transform.rotation = transform.rotation;
+			coin.SetActive(true);
 
 			pos.x += CoinsOffset;
 		}

@@ -276,7 +276,7 @@ public class LeaderBoardManager : MonoBehaviour
     // The response is a flat string array with twelve fields per row. The first row's name, key
     // and score sit at 8, 10 and 12, so row n uses 8+12n, 10+12n and 12+12n; row 2 (n=1) reads 20,
     // 22 and 24.
-    var platformTupleIndex = 10;
+    var keyTupleIndex = 10;
     var nameTupleIndex = 8;
     var scoreTupleIndex = 12;
     // Stride between consecutive rows; it must equal the field count per row or every later row is
@@ -289,7 +289,7 @@ public class LeaderBoardManager : MonoBehaviour
     for ( int i = 0; i < Count && i < totalElem; i++)
     {
       tupleInfo.PlayerName = UserProfileArray[nameTupleIndex];
-      keyName = UserProfileArray[platformTupleIndex];
+      keyName = UserProfileArray[keyTupleIndex];
       // Int32.Parse throws on a non-numeric or empty score field, so one malformed row aborts the
       // whole refresh.
       tupleInfo.Score = Int32.Parse(UserProfileArray[scoreTupleIndex]);
@@ -610,7 +610,7 @@ public class LeaderBoardManager : MonoBehaviour
           }
         }
       }
-      platformTupleIndex += prevTupleCount;
+      keyTupleIndex += prevTupleCount;
       nameTupleIndex += prevTupleCount;
       scoreTupleIndex += prevTupleCount;
       }

@@ -21,13 +21,13 @@ public class MenuButtonController : MonoBehaviour, IPointerEnterHandler, IPointe
         _buttonImageRef = GetComponent<Image>();
     }
     
-    public void OnPointerEnter(PointerEventData evenData)
+    public void OnPointerEnter(PointerEventData eventData)
     {
         isOver = true;
         _buttonImageRef.sprite = PressedSprite;
     }
     
-    public void OnPointerExit(PointerEventData evenData)
+    public void OnPointerExit(PointerEventData eventData)
     {
         isOver = false;
         _buttonImageRef.sprite = NormalSprite; 

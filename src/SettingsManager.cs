@@ -13,13 +13,10 @@ public class SettingsManager : MonoBehaviour
         public int ChallengesCompletedCount;
         public int AllChallengesCompleted;
 
-        /// <summary>
-        /// The second argument is stored in SkipStartAnimation, so 1 means skip.
-        /// </summary>
-        public PlayerSetting(int isAudioDisabled, int isStartAnimationEnabled, int challengesCompletedCount, int allChallengesCompleted)
+        public PlayerSetting(int isAudioDisabled, int skipStartAnimation, int challengesCompletedCount, int allChallengesCompleted)
         {
             this.IsAudioDisabled = isAudioDisabled;
-            this.SkipStartAnimation = isStartAnimationEnabled;
+            this.SkipStartAnimation = skipStartAnimation;
             this.ChallengesCompletedCount = challengesCompletedCount;
             this.AllChallengesCompleted = allChallengesCompleted;
         }

@@ -24,7 +24,7 @@ public class Shotgun : Weapon
 		_canFireIn -= Time.deltaTime;		
 	}
 
-	public bool Fire(GameObject gameObject, Vector2 direction , Vector2 Velocity)
+	public bool Fire(GameObject owner, Vector2 direction , Vector2 velocity)
 	{
 		// Firing needs _canFireIn below zero; it is reset to FireRate after a shot.
 		if (_canFireIn >= 0)
@@ -42,7 +42,7 @@ public class Shotgun : Weapon
 			
 			go.transform.position = ProjectileFireLocation.position;
 			go.transform.rotation = ProjectileFireLocation.rotation;
-			go.GetComponent<ShotgunProjectile> ().Initialize (gameObject, new Vector2 (direction.x, 0), Velocity, this.Speed, MaxProjectileDistance, this.Damage);
+			go.GetComponent<ShotgunProjectile> ().Initialize (owner, new Vector2 (direction.x, 0), velocity, this.Speed, MaxProjectileDistance, this.Damage);
 			go.SetActive (true);
 
 			GameObject go1 = PoolManager.Instance.GetPooledObject (PoolManager.ePoolType.SHOTGUN_BULLET_BASIC);
@@ -52,7 +52,7 @@ public class Shotgun : Weapon
 			
 			go1.transform.position = ProjectileFireLocation.position;
 			go1.transform.rotation = ProjectileFireLocation.rotation;
-			go1.GetComponent<ShotgunProjectile> ().Initialize (gameObject, new Vector2 (direction.x, 0.45f), Velocity, this.Speed, MaxProjectileDistance, this.Damage);
+			go1.GetComponent<ShotgunProjectile> ().Initialize (owner, new Vector2 (direction.x, 0.45f), velocity, this.Speed, MaxProjectileDistance, this.Damage);
 			go1.SetActive (true);
 
 			GameObject go2 = PoolManager.Instance.GetPooledObject (PoolManager.ePoolType.SHOTGUN_BULLET_BASIC);
@@ -62,7 +62,7 @@ public class Shotgun : Weapon
 			
 			go2.transform.position = ProjectileFireLocation.position;
 			go2.transform.rotation = ProjectileFireLocation.rotation;
-			go2.GetComponent<ShotgunProjectile> ().Initialize (gameObject, new Vector2  (direction.x, -0.45f), Velocity, this.Speed, MaxProjectileDistance, this.Damage);
+			go2.GetComponent<ShotgunProjectile> ().Initialize (owner, new Vector2  (direction.x, -0.45f), velocity, this.Speed, MaxProjectileDistance, this.Damage);
 			go2.SetActive (true);
 		} 
 		else if (ProjectileCount == 5) 
@@ -74,7 +74,7 @@ public class Shotgun : Weapon
 			
 			go3.transform.position = ProjectileFireLocation.position;
 			go3.transform.rotation = ProjectileFireLocation.rotation;
-			go3.GetComponent<ShotgunProjectile> ().Initialize (gameObject, new Vector2 (direction.x, 0), Velocity, this.Speed, MaxProjectileDistance, this.Damage);
+			go3.GetComponent<ShotgunProjectile> ().Initialize (owner, new Vector2 (direction.x, 0), velocity, this.Speed, MaxProjectileDistance, this.Damage);
 			go3.SetActive (true);
 
 			GameObject go4 = PoolManager.Instance.GetPooledObject (PoolManager.ePoolType.SHOTGUN_BULLET_SUPER);
@@ -84,7 +84,7 @@ public class Shotgun : Weapon
 			
 			go4.transform.position = ProjectileFireLocation.position;
 			go4.transform.rotation = ProjectileFireLocation.rotation;
-			go4.GetComponent<ShotgunProjectile> ().Initialize (gameObject, new Vector2 (direction.x, 0.45f), Velocity, this.Speed, MaxProjectileDistance, this.Damage);
+			go4.GetComponent<ShotgunProjectile> ().Initialize (owner, new Vector2 (direction.x, 0.45f), velocity, this.Speed, MaxProjectileDistance, this.Damage);
 			go4.SetActive (true);
 
 			GameObject go5 = PoolManager.Instance.GetPooledObject (PoolManager.ePoolType.SHOTGUN_BULLET_SUPER);
@@ -94,7 +94,7 @@ public class Shotgun : Weapon
 			
 			go5.transform.position = ProjectileFireLocation.position;
 			go5.transform.rotation = ProjectileFireLocation.rotation;
-			go5.GetComponent<ShotgunProjectile> ().Initialize (gameObject, new Vector2  (direction.x, 0.25f), Velocity, this.Speed, MaxProjectileDistance, this.Damage);
+			go5.GetComponent<ShotgunProjectile> ().Initialize (owner, new Vector2  (direction.x, 0.25f), velocity, this.Speed, MaxProjectileDistance, this.Damage);
 			go5.SetActive (true);
 
 			GameObject go6 = PoolManager.Instance.GetPooledObject (PoolManager.ePoolType.SHOTGUN_BULLET_SUPER);
@@ -104,7 +104,7 @@ public class Shotgun : Weapon
 			
 			go6.transform.position = ProjectileFireLocation.position;
 			go6.transform.rotation = ProjectileFireLocation.rotation;
-			go6.GetComponent<ShotgunProjectile> ().Initialize (gameObject, new Vector2  (direction.x, -0.25f), Velocity, this.Speed, MaxProjectileDistance, this.Damage);
+			go6.GetComponent<ShotgunProjectile> ().Initialize (owner, new Vector2  (direction.x, -0.25f), velocity, this.Speed, MaxProjectileDistance, this.Damage);
 			go6.SetActive (true);
 
 			GameObject go7 = PoolManager.Instance.GetPooledObject (PoolManager.ePoolType.SHOTGUN_BULLET_SUPER);
@@ -114,7 +114,7 @@ public class Shotgun : Weapon
 			
 			go7.transform.position = ProjectileFireLocation.position;
 			go7.transform.rotation = ProjectileFireLocation.rotation;
-			go7.GetComponent<ShotgunProjectile> ().Initialize (gameObject, new Vector2  (direction.x, -0.45f), Velocity, this.Speed, MaxProjectileDistance, this.Damage);
+			go7.GetComponent<ShotgunProjectile> ().Initialize (owner, new Vector2  (direction.x, -0.45f), velocity, this.Speed, MaxProjectileDistance, this.Damage);
 			go7.SetActive (true);
 		}
 

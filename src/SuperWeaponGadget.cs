@@ -12,10 +12,10 @@ public class SuperWeaponGadget : MonoBehaviour
 			return;
 		}
 
-		DestroyMagnet();		
+		DestroySuperWeapon();		
 	}
 
-	public void DestroyMagnet()
+	public void DestroySuperWeapon()
 	{
 		Destroy(gameObject);
 	}
