@@ -21,7 +21,7 @@ public class AnimalIconController : MonoBehaviour
     public float SpriteWidth = 0.0f;
 
     private Transform _transform;
-    private Vector3 _localeScale;
+    private Vector3 _localScale;
     private BoxCollider2D _boxCollider2DLion;
 
     private Vector3 _rayCastTopLeft;
@@ -53,9 +53,9 @@ public class AnimalIconController : MonoBehaviour
     public void Start()
     {
         _transform = transform;
-        _localeScale = transform.localScale;
+        _localScale = transform.localScale;
 
-        var height = _localeScale.y;
+        var height = _localScale.y;
         // Spreads the rays evenly over the object's height; the ray count must be at least 2,
         // since 1 divides by zero and 0 gives a negative spacing.
         _verticalDistanceBetweenRaysLion = height / (TotalHorizontalRaysLion - 1);
@@ -157,10 +157,10 @@ public class AnimalIconController : MonoBehaviour
         if (_indicationlionprefab)
         {
             // to move FrontField  SpriteWidth
-            float _camWidth = _camera.orthographicSize * ((float)Screen.width / (float)Screen.height);
+            float camWidth = _camera.orthographicSize * ((float)Screen.width / (float)Screen.height);
             // Eases the icon towards the right edge, inset by SpriteWidth so the whole sprite
             // stays visible; the rate of 2 per second makes it trail rather than jump.
-            LionIconPosition.x = Mathf.Lerp(LionIconPosition.x, transform.position.x + _camWidth - SpriteWidth, 2.0f * Time.deltaTime);
+            LionIconPosition.x = Mathf.Lerp(LionIconPosition.x, transform.position.x + camWidth - SpriteWidth, 2.0f * Time.deltaTime);
             LionIconPosition.y = Mathf.Lerp(LionIconPosition.y, _animalLion.transform.position.y - LionIndicationIconYOffset, 2.0f*Time.deltaTime);
             LionIconPosition.z = _animalLion.transform.position.z;
 
@@ -182,10 +182,10 @@ public class AnimalIconController : MonoBehaviour
         if (_indicationCoyoteprefab)
         {
             // to move FrontField
-            float _camWidth = _camera.orthographicSize * ((float)Screen.width / (float)Screen.height);
+            float camWidth = _camera.orthographicSize * ((float)Screen.width / (float)Screen.height);
             // The coyote icon uses a fixed inset of 10 units instead of SpriteWidth.
             float x = 10.0f;
-            CoyoteIconPosition.x = Mathf.Lerp(CoyoteIconPosition.x, transform.position.x + _camWidth - x, 2.0f * Time.deltaTime);
+            CoyoteIconPosition.x = Mathf.Lerp(CoyoteIconPosition.x, transform.position.x + camWidth - x, 2.0f * Time.deltaTime);
             CoyoteIconPosition.y = Mathf.Lerp(CoyoteIconPosition.y, _animalCoyote.transform.position.y - CoyoteeIndicationIconYOffset, 2.0f * Time.deltaTime);
             CoyoteIconPosition.z = _animalCoyote.transform.position.z;
 
@@ -212,7 +212,7 @@ public class AnimalIconController : MonoBehaviour
                 continue;
 
             // No icon is made when RayDistance is shorter than the object's x scale.
-            if (rayDistance < _localeScale.x)
+            if (rayDistance < _localScale.x)
                 break;
             // Only one lion is tracked at a time; later hits are ignored until the current one is
             // released.
@@ -244,7 +244,7 @@ public class AnimalIconController : MonoBehaviour
             if (!hit)
                 continue;
 
-            if (rayDistance < _localeScale.x)
+            if (rayDistance < _localScale.x)
                 break;
             // Only one coyote is tracked at a time, as with lions.
             if (_animalCoyote)
@@ -326,10 +326,10 @@ public class AnimalIconController : MonoBehaviour
         // Both origins sit one half-width right of the transform, that is at the right screen edge
         // when the transform follows the camera centre.
         _rayCastTopLeftTemp.x = _camWidth;
-        _rayCastTopLeftTemp.y = _localeScale.y;
+        _rayCastTopLeftTemp.y = _localScale.y;
 
         _rayCastBottomLeftTemp.x = _camWidth;
-        _rayCastBottomLeftTemp.y = -_localeScale.y;
+        _rayCastBottomLeftTemp.y = -_localScale.y;
 
         _rayCastTopLeft = _transform.position + new Vector3(_rayCastTopLeftTemp.x, _rayCastTopLeftTemp.y);
         _rayCastBottomLeft = _transform.position + new Vector3(_rayCastBottomLeftTemp.x, _rayCastBottomLeftTemp.y);

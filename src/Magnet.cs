@@ -23,9 +23,9 @@ public class Magnet : MonoBehaviour
   /// </summary>
   private float _verticalDistanceBetweenRaysMagnet;
   /// <summary>
-  /// Reference to initial vector ray in magnet.
+  /// Local scale of the magnet; its height spans the rays.
   /// </summary>
-  private Vector3 _localeScale;
+  private Vector3 _localScale;
   /// <summary>
   /// Reference to transform.
   /// </summary>
@@ -54,8 +54,8 @@ public class Magnet : MonoBehaviour
   private void Start()
   {
     _transform = transform;
-    _localeScale = transform.localScale;
-    float totalSpaceForRays = _localeScale.y;
+    _localScale = transform.localScale;
+    float totalSpaceForRays = _localScale.y;
     // Spreads the rays evenly from bottom to top of the object's height; with a height of 3 and 4
     // rays the spacing is 1. A ray count of 1 divides by zero and gives infinity.
     _verticalDistanceBetweenRaysMagnet = totalSpaceForRays / (TotalRaysForMagnet - 1);
@@ -95,7 +95,7 @@ public class Magnet : MonoBehaviour
     _rayCastBottomLeft.x = _transform.position.x - RayRadius / 2.0f;
     // The origin is the bottom-left of a box centred on the transform, RayRadius wide and
     // localScale.y tall, so rays sweep left to right across the centre.
-    _rayCastBottomLeft.y = _transform.position.y - _localeScale.y / 2.0f;
+    _rayCastBottomLeft.y = _transform.position.y - _localScale.y / 2.0f;
   }
   /// <summary>
   /// Event handler for casing horizontal ray in magnet.
