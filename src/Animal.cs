@@ -92,7 +92,7 @@ public class Animal : MonoBehaviour
   /// </summary>
   public void PlayAnimalSound()
   {
-    if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+    if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
     {
       AnimalAudioSource.Play();
       AudioManager.Instance.SetAudioSourceVolume(MusicVolumeWhileCalling, AnimalAudioSource.clip.length);

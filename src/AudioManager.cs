@@ -52,7 +52,7 @@ public class AudioManager : MonoBehaviour {
     public void RestartMainTrackSequence(eGameTracks track, bool loop)
     {
         // Music plays only when the game sound setting is 0.
-        if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+        if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
         {
             if (track == eGameTracks.MainTrackStart)
             {
@@ -80,7 +80,7 @@ public class AudioManager : MonoBehaviour {
     // Update is called once per frame
     public void Update () {
 
-        if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+        if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
         {
 
             // Stop and pause set this flag so the playlist does not restart the source on its own.

@@ -32,7 +32,7 @@ public class AwardMenuController : MonoBehaviour
     
 	public void PlaySoundEffect()
 	{
-		if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+		if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
 		{
 			AudioSrc.Play();
 		}

@@ -38,7 +38,7 @@ public class Coin : MonoBehaviour
 			return;
 		}
 		// Sound plays only when the setting reads 0.
-		if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+		if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
 		{
 			if (HitCoinSound != null)
 			{

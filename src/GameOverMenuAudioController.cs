@@ -6,7 +6,7 @@ public class GameOverMenuAudioController : MonoBehaviour
 	private void Start()
 	{
         // Sound value 0 means enabled; any other value mutes this scene's audio.
-        if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+        if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
         {
             GameOverSceneAudioSource.mute = false;
         }

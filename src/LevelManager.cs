@@ -150,7 +150,7 @@ public class LevelManager : MonoBehaviour
     _newHighScoreTriggered = false;
     // A sound value of 0 is treated as sound on and anything else as muted, here and in every
     // other GetGameSoundValue check.
-    if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+    if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
     {
       GameSceneAudioSource.mute = false;
     }
@@ -242,7 +242,7 @@ public class LevelManager : MonoBehaviour
     _slowMotionTimeOut = GadgetsManager.Instance.GetSnailTimeOut();
     _superWeaponTimeOut = GadgetsManager.Instance.GetSuperWeaponTimeOut();
     DifficultyLevel = 0;
-    if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+    if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
     {
       RestartLevelMusicTrack(AudioManager.eGameTracks.MainTrackStart, false);
     }
@@ -456,7 +456,7 @@ public class LevelManager : MonoBehaviour
   public void UnPauseGame()
   {
     // The music stays paused on resume when sound is off.
-    if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+    if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
     {
       LevelAudioManager.PauseTrack(false);
     }
@@ -524,7 +524,7 @@ public class LevelManager : MonoBehaviour
     // The reset must come before LoadScene because the time scale and tile list persist across the
     // load.
     SceneManager.LoadScene("game");
-    if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+    if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
     {
       RestartLevelMusicTrack(AudioManager.eGameTracks.MainTrackStart, false);
     }
@@ -543,7 +543,7 @@ public class LevelManager : MonoBehaviour
     SetGameTimeScale(1.0f);
     TileManager.Instance.ClearTileList();
     SceneManager.LoadScene("game");
-    if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+    if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
     {
       RestartLevelMusicTrack(AudioManager.eGameTracks.MainTrackStart, false);
     }

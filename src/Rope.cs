@@ -22,7 +22,7 @@ public class Rope : Weapon
     RopeProjectile projectile = Instantiate(ProjectileRope, ProjectileFireLocation.position, ProjectileFireLocation.rotation);
     projectile.Initialize(owner, direction, velocity, Speed, MaxProjectileDistance, Damage);
     _isFired = true;
-    if (GameAudioManager.Instance.GetGameSoundValue() == 0)
+    if (GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
     {
       WeaponAudioSource.PlayOneShot(WeaponShootSound);
     }

@@ -120,7 +120,7 @@ public class Shotgun : Weapon
 
 		ShowFireWeaponEffect ();
 		// The sound plays only when the game sound value is 0.
-		if(GameAudioManager.Instance.GetGameSoundValue() == 0)
+		if(GameAudioManager.Instance.GetGameSoundValue() == (int)GameAudioManager.eSoundValue.SoundEffectOn)
 			WeaponAudioSource.PlayOneShot (WeaponShootSound);
 		_canFireIn = FireRate;
 
