@@ -59,10 +59,9 @@ public class AwardManager : MonoBehaviour
     {
         bool Isset = false;
 
-        int predate = 0;
-        int premonth = 0;
-        int preyear = 0;
-        string curras = string.Empty;
+        int dayGap = 0;
+        int monthGap = 0;
+        int yearGap = 0;
 
         this.SPreviousTime = PlayerPreffManager.Instance.LoadString("PreviousLoggedInTime");
         Currdatetime = DateTime.Now;
@@ -71,7 +70,7 @@ public class AwardManager : MonoBehaviour
         // 1st time 
         if (this.SPreviousTime == string.Empty)
         {
-            PlayerPreffManager.Instance.SaveString("PreviousLoggedInTime", curras);
+            PlayerPreffManager.Instance.SaveString("PreviousLoggedInTime", string.Empty);
             Isset = true;
 
             // 1st time , save current time
@@ -84,35 +83,27 @@ public class AwardManager : MonoBehaviour
             // same culture.
             this.Predatetime = Convert.ToDateTime(this.SPreviousTime);
 
-            int predayleft = Predatetime.Day;
-            int premonthleft = Predatetime.Month;
-            int preyearleft = Predatetime.Year;
-
-            int currdayleft = Currdatetime.Day;
-            int currmonthleft = Currdatetime.Month;
-            int curryearleft = Currdatetime.Year;
-
-            predate = currdayleft - predayleft;
-            premonth = currmonthleft - premonthleft;
-            preyear = curryearleft - preyearleft;
+            dayGap = Currdatetime.Day - Predatetime.Day;
+            monthGap = Currdatetime.Month - Predatetime.Month;
+            yearGap = Currdatetime.Year - Predatetime.Year;
 
 
             // Dates are compared field by field: a later year, then a later month in the same
             // year, then a later day in the same month grants the reward.
-            if (preyear > 0)
+            if (yearGap > 0)
             {
                 Isset = true;
                 this.SaveCurrentTime();
 
             }
-            else if (premonth > 0 && preyear == 0)
+            else if (monthGap > 0 && yearGap == 0)
             {
                 Isset = true;
                 this.SaveCurrentTime();
 
 
             }
-            else if (predate > 0 && premonth == 0)
+            else if (dayGap > 0 && monthGap == 0)
             {
                 Isset = true;
                 this.SaveCurrentTime();
@@ -146,15 +137,11 @@ public class AwardManager : MonoBehaviour
 
         // Fills the hours and minutes left on the 24-hour wait from the clock times alone; the
         // date is ignored.
-        DateTime _timeOld = Predatetime;
-        DateTime _timeNew = Currdatetime;
+        this.PrevStringHour = String.Format("{0:HH}", Predatetime);
+        this.CurrStringHour = String.Format("{0:HH}", Currdatetime);
 
-
-        this.PrevStringHour = String.Format("{0:HH}", _timeOld);
-        this.CurrStringHour = String.Format("{0:HH}", _timeNew);
-
-        this.PrevStringMin = String.Format("{0:mm}", _timeOld);
-        this.CurrStringMin = String.Format("{0:mm}", _timeNew);
+        this.PrevStringMin = String.Format("{0:mm}", Predatetime);
+        this.CurrStringMin = String.Format("{0:mm}", Currdatetime);
 
 
         int currhh = Convert.ToInt32(CurrStringHour);
