@@ -76,7 +76,6 @@ public class ChallengeManager : MonoBehaviour
 	{
 		// Start fills the list in code, so any array assigned in the Inspector is replaced. The
 		// order of entries is the order in which challenges are handed out.
-		ChallengeList = new ChallengeInfo[30];
 		ChallengeList = new ChallengeInfo[30] {
 			
 			new ChallengeInfo ("Move Up Down Up Down", false, eChallengeValue.MOVE_UP_DOWN_UP_DOWN, UserActionController.eSpecialActions.EMPTY),
@@ -139,7 +138,7 @@ public class ChallengeManager : MonoBehaviour
                 SettingsManager.Instance.Settings.ChallengesCompletedCount = Instance.ChallengeList.Length-1;
                 SettingsManager.Instance.Settings.AllChallengesCompleted = 1;
             }
-			FloatingText.Show(string.Format("Challenge Completed"), "GameHud", new FromWorldPointTextPositioner(Camera.main, _player.transform.position, 1.5f, 50f));
+			FloatingText.Show("Challenge Completed", "GameHud", new FromWorldPointTextPositioner(Camera.main, _player.transform.position, 1.5f, 50f));
 			LevelManager.Instance.ShowStar();
         }
     }

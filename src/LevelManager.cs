@@ -329,7 +329,7 @@ public class LevelManager : MonoBehaviour
     {
       if (!_newHighScoreTriggered)
       {
-        FloatingText.Show(string.Format(" New HighScore "),
+        FloatingText.Show(" New HighScore ",
               "GameHud",
               new FromWorldPointTextPositioner(Camera.main,playerInstance.transform.position, 1.5f, 50f));
         _newHighScoreTriggered = true;
@@ -358,7 +358,7 @@ public class LevelManager : MonoBehaviour
   /// </summary>
   public void KillPlayer()
   {
-    _ = StartCoroutine(KillPlayerCoroutine());
+    StartCoroutine(KillPlayerCoroutine());
   }
   /// <summary>
   /// Event handler to set slow motion mode.
